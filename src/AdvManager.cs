@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using LitJson;
 using UnityEngine;
-using JalveViaWxMiddleware;
 
 public class AdvManager : MonoSingleton<AdvManager>
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Game.Controller;
 using Helper;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,7 +1,4 @@
-using Admin.Model;
 using DG.Tweening;
-using Game.Constant;
-using Game.Controller;
 using Game.Event;
 using Game.View;
 using Helper;

@@ -1,8 +1,6 @@
 using System.Linq;
-using Admin.Model;
 using DG.Tweening;
 using DG.Tweening.Core;
-using Game.Constant;
 using Game.Event;
 using Game.View;
 using Helper;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Admin.Model;
 using DG.Tweening;
-using Game.Constant;
-using Game.Controller;
 using Game.View;
 using Helper;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Game.Controller;
 using Game.View;
 using Helper;
 using UnityEngine;

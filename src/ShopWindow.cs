@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game.Controller;
 using Game.View;
 using Helper;
 using UnityEngine;

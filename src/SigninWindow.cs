@@ -1,4 +1,3 @@
-using Game.Controller;
 using Game.View;
 using Helper;
 using System.Collections.Generic;

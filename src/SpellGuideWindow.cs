@@ -4,7 +4,6 @@ using DG.Tweening.Plugins.Options;
 using Game.View;
 using Helper;
 using LitJson;
-using Scripts.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

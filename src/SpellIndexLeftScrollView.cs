@@ -1,4 +1,3 @@
-using Game.Controller;
 using Helper;
 using System.Collections.Generic;
 using UnityEngine;
@@ -48,7 +47,7 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
         ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
         for (int i = 0; i < cpNumber; i++)
         {
-            SpellStrongestSpelling spellStrongestSpelling = Constants.StrongestSpelList.StrongestSpelling[i];
+            StrongestSpelling spellStrongestSpelling = Constants.StrongestSpelList.StrongestSpelling[i];
             GameObject item = ModuleManager.Instance.poolManager.CreateObject("SpellLeftScrollVIewItem", itemModel, LeftScrollViewContent);
             item.SetActive(true);
             item.transform.SetParent(LeftScrollViewContent, false);

@@ -1,0 +1,19 @@
+/// <summary>
+/// 普通类单例基类，不是MonoBehaviour
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+    private static T instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new T();
+            }
+            return instance;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Diagnostics;
+using Xunit;
+
+namespace Game.Tests;
+
+/// <summary>
+/// Runs the stand-in player as a person plays: a fresh process with its own save folder, typed
+/// commands, and what it printed.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    public string Data { get; } = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    /// <summary>Runs the commands in a new player process and returns what it printed.</summary>
+    public string Run(string commands, string args = "", Dictionary<string, string> env = null)
+    {
+        var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Player.dll")}\" --data \"{Data}\" {args}")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            StandardOutputEncoding = System.Text.Encoding.UTF8,
+            WorkingDirectory = AppContext.BaseDirectory,
+        };
+        psi.Environment.Remove("UNITY_HOSTS");
+        psi.Environment.Remove("AD_NO_FILL");
+        foreach (var pair in env ?? new Dictionary<string, string>()) psi.Environment[pair.Key] = pair.Value;
+        using var p = Process.Start(psi);
+        var err = p.StandardError.ReadToEndAsync();
+        p.StandardInput.Write(commands.Replace("\r", ""));
+        p.StandardInput.Close();
+        string output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        Assert.True(err.Result.Length == 0, err.Result);
+        return output;
+    }
+
+    /// <summary>The part of the output that the last "show" printed.</summary>
+    public static string LastScreen(string output)
+    {
+        int start = output.LastIndexOf("== screen");
+        return output.Substring(start, output.IndexOf("== end", start) - start);
+    }
+
+    public string Save(string name) => File.ReadAllText(Path.Combine(Data, name));
+
+    /// <summary>The first start with privacy consent given and the home guide done.</summary>
+    public const string Home = "wait 4\ntap AgreeBtn\ntap Spell\n";
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Data)) Directory.Delete(Data, true);
+    }
+}

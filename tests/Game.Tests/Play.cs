@@ -52,3 +52,31 @@ public sealed class Play : IDisposable
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
     }
 }
+
+/// <summary>The ad-switch stand-in on a free local port, and the setting that points the game at it.</summary>
+public sealed class ConfigServer : IDisposable
+{
+    readonly Process process;
+    public Dictionary<string, string> Env { get; }
+
+    public ConfigServer(bool adsOn = true)
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "GameConfigServer.dll")}\" {port}" + (adsOn ? "" : " --ads-off"))
+        {
+            RedirectStandardOutput = true,
+        };
+        process = Process.Start(psi);
+        process.StandardOutput.ReadLine();
+        Env = new Dictionary<string, string> { ["UNITY_HOSTS"] = $"game-config.example=http://127.0.0.1:{port}" };
+    }
+
+    public void Dispose()
+    {
+        process.Kill();
+        process.Dispose();
+    }
+}

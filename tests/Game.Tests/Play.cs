@@ -44,6 +44,13 @@ public sealed class Play : IDisposable
 
     public string Save(string name) => File.ReadAllText(Path.Combine(Data, name));
 
+    /// <summary>Sets one number in the save before the next start, e.g. SetSave("power", 0).</summary>
+    public void SetSave(string field, int value)
+    {
+        string path = Path.Combine(Data, "gameData");
+        File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(path), $"\"{field}\":-?\\d+", $"\"{field}\":{value}"));
+    }
+
     /// <summary>The first start with privacy consent given and the home guide done.</summary>
     public const string Home = "wait 4\ntap AgreeBtn\ntap Spell\n";
 

@@ -64,7 +64,7 @@ public class LianCtrl : Singleton<LianCtrl>
             }
 
             Text text = TransformHelper.FindChildByName(go.transform, "Text").GetComponent<Text>();
-            if (index + i < list.Count - 1)
+            if (index + i < list.Count)
             {
                 text.text = list[index + i].Word;
             }

@@ -51,6 +51,32 @@ public sealed class Play : IDisposable
         File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(path), $"\"{field}\":-?\\d+", $"\"{field}\":{value}"));
     }
 
+    /// <summary>
+    /// Mouse moves that solve the literacy puzzle on the last screen: each piece "Cell x-y" is
+    /// dropped on its own place, swapping with the piece there.
+    /// </summary>
+    public static string SolvePuzzle(string output)
+    {
+        string screen = LastScreen(output);
+        var at = new Dictionary<(int, int), (float, float)>();
+        foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(screen, @"Cell (\d)-(\d) @\(([-\d.]+), ([-\d.]+)"))
+            at[(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value))] = (float.Parse(m.Groups[3].Value), float.Parse(m.Groups[4].Value));
+        var board = System.Text.RegularExpressions.Regex.Match(screen, @"Board Mosaic\(Clone\) @\(([-\d.]+), ([-\d.]+)");
+        float bx = float.Parse(board.Groups[1].Value), by = float.Parse(board.Groups[2].Value);
+        var moves = new System.Text.StringBuilder();
+        foreach (var piece in at.Keys.OrderBy(k => k).ToList())
+        {
+            var from = at[piece];
+            var to = (bx + piece.Item1 * 100 - 100, by - piece.Item2 * 100 + 100);
+            if (from == to) continue;
+            moves.Append($"press {from.Item1} {from.Item2}\nmove {to.Item1} {to.Item2}\nrelease\n");
+            var other = at.First(p => p.Value == to).Key;
+            at[other] = from;
+            at[piece] = to;
+        }
+        return moves.ToString();
+    }
+
     /// <summary>The first start with privacy consent given and the home guide done.</summary>
     public const string Home = "wait 4\ntap AgreeBtn\ntap Spell\n";
 

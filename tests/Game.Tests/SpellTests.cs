@@ -131,7 +131,7 @@ public class SpellTests
         Assert.Contains("TreasureBoxWindow", output.Split("== screen")[2]);
         string chest = Play.LastScreen(output);
         int coins = int.Parse(System.Text.RegularExpressions.Regex.Match(chest.Substring(chest.IndexOf("OpenTreasureBoxWindow")), "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
-        Assert.InRange(coins, 10, 100);
+        Assert.InRange(coins, 5, 29);
         Assert.Contains($"CointText \"{230 + coins}\"", chest);
         Assert.Contains("\"treasureBoxProgress\":0,", play.Save("gameData"));
     }

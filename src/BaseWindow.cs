@@ -117,17 +117,20 @@ namespace Game.View
         private Transform Layer()
         {
             Transform canvas = GameObject.Find("Canvas").transform;
-            Transform layer = Helper.TransformHelper.FindChildByName(canvas, scenesType.ToString());
-            if (layer == null)
+            foreach (Transform child in canvas)
             {
-                layer = new GameObject(scenesType.ToString()).transform;
-                layer.SetParent(canvas, false);
-                foreach (Transform other in canvas)
+                if (child.name == scenesType.ToString())
                 {
-                    if (System.Enum.IsDefined(typeof(ScenesType), other.name))
-                    {
-                        other.SetSiblingIndex((int)System.Enum.Parse(typeof(ScenesType), other.name));
-                    }
+                    return child;
+                }
+            }
+            Transform layer = new GameObject(scenesType.ToString()).transform;
+            layer.SetParent(canvas, false);
+            foreach (Transform other in canvas)
+            {
+                if (System.Enum.IsDefined(typeof(ScenesType), other.name))
+                {
+                    other.SetSiblingIndex((int)System.Enum.Parse(typeof(ScenesType), other.name));
                 }
             }
             return layer;

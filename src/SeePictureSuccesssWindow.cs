@@ -89,8 +89,6 @@ public class SeePictureSuccesssWindow : BaseWindow
                 }
                 if (index + 1 == Constants.gameData.SeePictureType1BreakThroughCount)
                 {
-                    // The reward paid here comes from breakthrough entry 1, while UpdateUI
-                    // displays entry 0.
                     Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins;
                     Constants.gameData.SeePictureType1BreakThroughCount++;
                 }
@@ -140,8 +138,8 @@ public class SeePictureSuccesssWindow : BaseWindow
 
     void UpdateUI()
     {
-        // The displayed reward uses breakthrough entry 0, not the entry 1 amount that Save pays.
-        transform.FindChildByName("CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[0].RewardCoins.ToString();
+        // The displayed reward is breakthrough entry 1, the amount that Save pays.
+        transform.FindChildByName("CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins.ToString();
         int levelCount = seePicture.Type == 1 ? Constants.seePicturesList.Type1.Count
                        : seePicture.Type == 2 ? Constants.seePicturesList.Type2.Count
                        : Constants.seePicturesList.Type3.Count;

@@ -8,8 +8,7 @@ public class LiteracyTests
     const string Type1 = Play.Home + "tap HomeBtn\ntap Literacy\ntap Type1\n";
 
     /// <summary>The save says the literacy guides are done, so no stage moves on by itself.</summary>
-    static void GuidesDone(Play play) =>
-        File.WriteAllText(Path.Combine(play.Data, "guide"), "{\"index\":true,\"literatacyXie\":true,\"literatacyLian\":true,\"literatacyWan\":true}");
+    static void GuidesDone(Play play) => play.SetGuide("literatacyXie", "literatacyLian", "literatacyWan");
 
     [Fact]
     public void CategoriesShowTheirCountAndALevelCostsStamina()

@@ -51,6 +51,10 @@ public sealed class Play : IDisposable
         File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(path), $"\"{field}\":-?\\d+", $"\"{field}\":{value}"));
     }
 
+    /// <summary>Marks the home guide and the named guides done, e.g. SetGuide("seePicture").</summary>
+    public void SetGuide(params string[] flags) =>
+        File.WriteAllText(Path.Combine(Data, "guide"), "{\"index\":true" + string.Concat(flags.Select(f => $",\"{f}\":true")) + "}");
+
     /// <summary>
     /// Mouse moves that solve the literacy puzzle on the last screen: each piece "Cell x-y" is
     /// dropped on its own place, swapping with the piece there.

@@ -2,6 +2,7 @@
 // its GraphicRaycaster, an AudioSource, the Umeng lifecycle object and the start object), then
 // reads one command a line from standard input and runs 1 simulated second of frames after each:
 //   tap X | tap X#2 | drag X x y | press x y | move x y | release | wait S | pause | resume | quit | show
+// Several commands on one line, separated by " ; ", run in the same frame (e.g. a double tap).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,22 +34,9 @@ static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
-            string[] p = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            int frames = 30;
-            switch (p[0])
-            {
-                case "tap": Tap(line.Substring(4).Trim()); break;
-                case "drag": Drag(string.Join(" ", p.Skip(1).Take(p.Length - 3)), Num(p[p.Length - 2]), Num(p[p.Length - 1])); break;
-                case "press": Input.SetMouse(new Vector3(Num(p[1]), Num(p[2]), 0), true); break;
-                case "move": Input.SetMouse(new Vector3(Num(p[1]), Num(p[2]), 0), Input.GetMouseButton(0)); break;
-                case "release": Input.SetMouse(Input.mousePosition, false); break;
-                case "wait": frames = (int)Math.Round(Num(p[1]) * 30); break;
-                case "pause": EngineLoop.Broadcast("OnApplicationPause", true); break;
-                case "resume": EngineLoop.Broadcast("OnApplicationPause", false); break;
-                case "quit": Application.Quit(); frames = 0; break;
-                case "show": Show(); frames = 0; break;
-                default: Console.WriteLine("[player] unknown command " + p[0]); frames = 0; break;
-            }
+            int frames = 0;
+            // "tap A ; tap B" runs both in the same frame, e.g. a double tap.
+            foreach (string command in line.Split(" ; ")) frames = Math.Max(frames, Command(command.Trim()));
             Run(frames);
             if (Application.quitRequested)
             {
@@ -57,6 +45,28 @@ static class Program
             }
         }
         return 0;
+    }
+
+    /// <summary>Carries out one command and says how many frames should run after it.</summary>
+    static int Command(string line)
+    {
+        string[] p = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        int frames = 30;
+        switch (p[0])
+        {
+            case "tap": Tap(line.Substring(4).Trim()); break;
+            case "drag": Drag(string.Join(" ", p.Skip(1).Take(p.Length - 3)), Num(p[p.Length - 2]), Num(p[p.Length - 1])); break;
+            case "press": Input.SetMouse(new Vector3(Num(p[1]), Num(p[2]), 0), true); break;
+            case "move": Input.SetMouse(new Vector3(Num(p[1]), Num(p[2]), 0), Input.GetMouseButton(0)); break;
+            case "release": Input.SetMouse(Input.mousePosition, false); break;
+            case "wait": frames = (int)Math.Round(Num(p[1]) * 30); break;
+            case "pause": EngineLoop.Broadcast("OnApplicationPause", true); break;
+            case "resume": EngineLoop.Broadcast("OnApplicationPause", false); break;
+            case "quit": Application.Quit(); frames = 0; break;
+            case "show": Show(); frames = 0; break;
+            default: Console.WriteLine("[player] unknown command " + p[0]); frames = 0; break;
+        }
+        return frames;
     }
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -79,12 +89,31 @@ static class Program
         new GameObject(start).AddComponent(type);
     }
 
-    /// <summary>Active objects, topmost first.</summary>
+    /// <summary>
+    /// Active objects, topmost window first: later roots, and later windows under the canvas and
+    /// its layers, come first; inside a window the order is the window's own.
+    /// </summary>
     static List<GameObject> Topmost()
     {
-        List<GameObject> all = EngineLoop.SceneObjects().Where(o => o.activeInHierarchy).ToList();
-        all.Reverse();
-        return all;
+        var list = new List<GameObject>();
+        List<GameObject> roots = EngineLoop.SceneObjects().Where(o => o.transform.parent == null).ToList();
+        roots.Reverse();
+        foreach (GameObject root in roots) Windows(root.transform, list);
+        return list.Where(o => o.activeInHierarchy).ToList();
+    }
+
+    static void Windows(Transform t, List<GameObject> list)
+    {
+        bool container = t.gameObject == canvas || (t.parent != null && t.parent.gameObject == canvas && t.GetComponents().Length == 1);
+        if (!container)
+        {
+            list.AddRange(t.GetComponentsInChildren<Transform>(true).Select(c => c.gameObject));
+            return;
+        }
+        list.Add(t.gameObject);
+        List<Transform> children = t.Cast<Transform>().ToList();
+        children.Reverse();
+        foreach (Transform c in children) Windows(c, list);
     }
 
     static Component Control(GameObject o)

@@ -1,10 +1,9 @@
 using Game.View;
-using Helper;
 
 /// <summary>
 /// 暂无广告提示，点按钮关闭
 /// </summary>
-public class NoAdWindow : BaseWindow
+public class NoAdWindow : NoticeWindow
 {
     public NoAdWindow()
     {
@@ -12,26 +11,5 @@ public class NoAdWindow : BaseWindow
         scenesType = ScenesType.Tips;
         resident = false;
         resName = "NotEnoughWindow/NoAdWindow";
-    }
-
-    protected override void Awake()
-    {
-        base.Awake();
-        ModuleManager.Instance.animationManager.OpenWindowAnimation(TransformHelper.FindChildByName(transform, "BG"));
-    }
-
-    protected override void RegisterUIEvent()
-    {
-        base.RegisterUIEvent();
-        for (int i = 0; i < buttonList.Length; i++)
-        {
-            if (buttonList[i].name == "CloseBtn")
-            {
-                buttonList[i].onClick.AddListener(() =>
-                {
-                    ModuleManager.Instance.windowManager.CloseWindow(selfType);
-                });
-            }
-        }
     }
 }

@@ -192,7 +192,6 @@ namespace AnyThinkAds.Api
         public static readonly int kATUserLocationInEU = 1;
         public static readonly int kATUserLocationOutOfEU = 2;
         public static readonly int PERSONALIZED = 0;
-        public static readonly int NONPERSONALIZED = 1;
         public static readonly int UNKNOWN = 2;
 
         public static void setChannel(string channel) { AdNetwork.Log("setChannel " + channel); }

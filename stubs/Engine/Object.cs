@@ -81,7 +81,6 @@ namespace UnityEngine
         {
             return owner.GetComponentsInChildren<T>(includeInactive);
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
     }
 
     public class Behaviour : Component
@@ -198,8 +197,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return parentT; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Vector3 localPosition { get { return local; } set { local = value; } }
         public Vector3 localScale { get { return scale; } set { scale = value; } }
         public Vector3 position
@@ -260,7 +257,6 @@ namespace UnityEngine
             return false;
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.Euler(axis * angle); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }

@@ -32,18 +32,16 @@ namespace UnityEngine
     {
         static Vector3 mouse;
         static bool held;
-        static int downFrame = -1, upFrame = -1;
+        static int downFrame = -1;
         public static Vector3 mousePosition { get { return mouse; } }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == downFrame; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == upFrame; }
 
-        /// <summary>Set by the player: the mouse moves, and the button goes down or up in the next frame.</summary>
+        /// <summary>Set by the player: the mouse moves, and a press counts as down in the next frame.</summary>
         public static void SetMouse(Vector3 position, bool down)
         {
             mouse = position;
             if (down && !held) downFrame = Time.frameCount + 1;
-            if (!down && held) upFrame = Time.frameCount + 1;
             held = down;
         }
     }
@@ -87,7 +85,6 @@ namespace UnityEngine
             }
         }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static string GetString(string key) { return Values.TryGetValue(key, out string v) ? v : ""; }
         public static void SetString(string key, string value)
         {
             Values[key] = value;

@@ -144,6 +144,27 @@ namespace AnyThinkAds.Api
 
         public static void Log(string call) { Console.WriteLine("[ad] " + call); }
 
+        /// <summary>A load: the next frame the placement is ready and loaded() runs, or with no fill failed() runs.</summary>
+        public static void Load(string call, string placementId, HashSet<string> ready, Action loaded, Action failed)
+        {
+            Log(call + " " + placementId);
+            Later(() =>
+            {
+                if (NoFill)
+                {
+                    failed();
+                    return;
+                }
+                ready.Add(placementId);
+                loaded();
+            });
+        }
+
+        public static string Status(HashSet<string> ready, string placementId)
+        {
+            return "{\"isReady\":" + (ready.Contains(placementId) ? "true" : "false") + "}";
+        }
+
         public static void Later(Action action)
         {
             if (!hooked)
@@ -223,17 +244,8 @@ namespace AnyThinkAds.Api
         public void setListener(ATBannerAdListener listener) { this.listener = listener; }
         public void loadBannerAd(string placementId, Dictionary<string, object> pairs)
         {
-            AdNetwork.Log("loadBannerAd " + placementId);
-            AdNetwork.Later(() =>
-            {
-                if (AdNetwork.NoFill)
-                {
-                    listener?.onAdLoadFail(placementId, "4001", "no fill");
-                    return;
-                }
-                loaded.Add(placementId);
-                listener?.onAdLoad(placementId);
-            });
+            AdNetwork.Load("loadBannerAd", placementId, loaded, () => listener?.onAdLoad(placementId),
+                () => listener?.onAdLoadFail(placementId, "4001", "no fill"));
         }
         public void showBannerAd(string placementId) { showBannerAd(placementId, ATBannerAdLoadingExtra.kATBannerAdShowingPisitionBottom); }
         public void showBannerAd(string placementId, string position)
@@ -271,20 +283,11 @@ namespace AnyThinkAds.Api
         public void setListener(ATInterstitialAdListener listener) { this.listener = listener; }
         public void loadInterstitialAd(string placementId, Dictionary<string, string> pairs)
         {
-            AdNetwork.Log("loadInterstitialAd " + placementId);
-            AdNetwork.Later(() =>
-            {
-                if (AdNetwork.NoFill)
-                {
-                    listener?.onInterstitialAdLoadFail(placementId, "4001", "no fill");
-                    return;
-                }
-                ready.Add(placementId);
-                listener?.onInterstitialAdLoad(placementId);
-            });
+            AdNetwork.Load("loadInterstitialAd", placementId, ready, () => listener?.onInterstitialAdLoad(placementId),
+                () => listener?.onInterstitialAdLoadFail(placementId, "4001", "no fill"));
         }
         public bool hasInterstitialAdReady(string placementId) { return ready.Contains(placementId); }
-        public string checkAdStatus(string placementId) { return "{\"isReady\":" + (ready.Contains(placementId) ? "true" : "false") + "}"; }
+        public string checkAdStatus(string placementId) { return AdNetwork.Status(ready, placementId); }
         public void showInterstitialAd(string placementId)
         {
             if (!ready.Remove(placementId)) return;
@@ -304,20 +307,11 @@ namespace AnyThinkAds.Api
         public void setListener(ATRewardedVideoListener listener) { this.listener = listener; }
         public void loadVideoAd(string placementId, Dictionary<string, string> pairs)
         {
-            AdNetwork.Log("loadVideoAd " + placementId);
-            AdNetwork.Later(() =>
-            {
-                if (AdNetwork.NoFill)
-                {
-                    listener?.onRewardedVideoAdLoadFail(placementId, "4001", "no fill");
-                    return;
-                }
-                ready.Add(placementId);
-                listener?.onRewardedVideoAdLoaded(placementId);
-            });
+            AdNetwork.Load("loadVideoAd", placementId, ready, () => listener?.onRewardedVideoAdLoaded(placementId),
+                () => listener?.onRewardedVideoAdLoadFail(placementId, "4001", "no fill"));
         }
         public bool hasAdReady(string placementId) { return ready.Contains(placementId); }
-        public string checkAdStatus(string placementId) { return "{\"isReady\":" + (ready.Contains(placementId) ? "true" : "false") + "}"; }
+        public string checkAdStatus(string placementId) { return AdNetwork.Status(ready, placementId); }
         public void showAd(string placementId)
         {
             if (!ready.Remove(placementId)) return;
@@ -342,17 +336,8 @@ namespace AnyThinkAds.Api
         public void setListener(ATNativeAdListener listener) { this.listener = listener; }
         public void loadNativeAd(string placementId, Dictionary<string, object> pairs)
         {
-            AdNetwork.Log("loadNativeAd " + placementId);
-            AdNetwork.Later(() =>
-            {
-                if (AdNetwork.NoFill)
-                {
-                    listener?.onAdLoadFail(placementId, "4001", "no fill");
-                    return;
-                }
-                ready.Add(placementId);
-                listener?.onAdLoaded(placementId);
-            });
+            AdNetwork.Load("loadNativeAd", placementId, ready, () => listener?.onAdLoaded(placementId),
+                () => listener?.onAdLoadFail(placementId, "4001", "no fill"));
         }
         public bool hasAdReady(string placementId) { return ready.Contains(placementId); }
         public void renderAdToScene(string placementId, ATNativeAdView anyThinkNativeAdView)

@@ -138,9 +138,6 @@ public class LiteracyTests
         const string ToWan = "wait 4\ntap Literacy\ntap Type1\ntap 日\nwait 3\ntap JumpBtn\ntap JumpBtn\nshow\n";
         string wan = play.Run(ToWan, "--seed 1", server.Env);
         string output = play.Run(ToWan + Play.SolvePuzzle(wan) + "move 540 1800\ntap OpenBtn\nshow\n", "--seed 1", server.Env);
-        string chest = Play.LastScreen(output);
-        chest = chest.Substring(chest.IndexOf("OpenTreasureBoxWindow"));
-        int coins = int.Parse(System.Text.RegularExpressions.Regex.Match(chest, "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
-        Assert.InRange(coins, 60, 89);
+        Assert.InRange(Play.ChestCoins(output), 60, 89);
     }
 }

@@ -44,6 +44,14 @@ public sealed class Play : IDisposable
 
     public string Save(string name) => File.ReadAllText(Path.Combine(Data, name));
 
+    /// <summary>The coins that the opened chest on the last screen shows.</summary>
+    public static int ChestCoins(string output)
+    {
+        string screen = LastScreen(output);
+        screen = screen.Substring(screen.IndexOf("OpenTreasureBoxWindow"));
+        return int.Parse(System.Text.RegularExpressions.Regex.Match(screen, "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
+    }
+
     /// <summary>Sets one number in the save before the next start, e.g. SetSave("power", 0).</summary>
     public void SetSave(string field, int value)
     {

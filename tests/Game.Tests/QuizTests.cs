@@ -88,9 +88,6 @@ public class QuizTests
         using var play = Ready();
         play.SetSave("treasureBoxProgress", 2);
         using var server = new ConfigServer();
-        string chest = Play.LastScreen(play.Run(Quiz + "tap 1\ntap 明\ntap OpenBtn\nshow\n", env: server.Env));
-        chest = chest.Substring(chest.IndexOf("OpenTreasureBoxWindow"));
-        int coins = int.Parse(System.Text.RegularExpressions.Regex.Match(chest, "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
-        Assert.InRange(coins, 90, 119);
+        Assert.InRange(Play.ChestCoins(play.Run(Quiz + "tap 1\ntap 明\ntap OpenBtn\nshow\n", env: server.Env)), 90, 119);
     }
 }

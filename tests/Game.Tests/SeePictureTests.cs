@@ -116,9 +116,6 @@ public class SeePictureTests
         play.SetSave("treasureBoxProgress", 2);
         using var server = new ConfigServer();
         string output = play.Run(type1 + "tap 1\ntap 日\ntap OpenBtn\nshow\n", env: server.Env);
-        string chest = Play.LastScreen(output);
-        chest = chest.Substring(chest.IndexOf("OpenTreasureBoxWindow"));
-        int coins = int.Parse(System.Text.RegularExpressions.Regex.Match(chest, "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
-        Assert.InRange(coins, 30, 59);
+        Assert.InRange(Play.ChestCoins(output), 30, 59);
     }
 }

@@ -129,10 +129,9 @@ public class SpellTests
             + LeftRight("spell_hao_nv", "spell_hao_zi") + "show\ntap OpenBtn\nshow\n", env: server.Env);
         Assert.Contains("Front [fill 0.33]", output.Split("== screen")[1]);
         Assert.Contains("TreasureBoxWindow", output.Split("== screen")[2]);
-        string chest = Play.LastScreen(output);
-        int coins = int.Parse(System.Text.RegularExpressions.Regex.Match(chest.Substring(chest.IndexOf("OpenTreasureBoxWindow")), "CoinText \"\\+ (\\d+)\"").Groups[1].Value);
+        int coins = Play.ChestCoins(output);
         Assert.InRange(coins, 5, 29);
-        Assert.Contains($"CointText \"{230 + coins}\"", chest);
+        Assert.Contains($"CointText \"{230 + coins}\"", Play.LastScreen(output));
         Assert.Contains("\"treasureBoxProgress\":0,", play.Save("gameData"));
     }
 

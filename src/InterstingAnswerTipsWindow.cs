@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the explanation and the question for one quiz item; both buttons just close it.
+/// Shows the explanation and the right option for one quiz item; both buttons just close it.
 /// </summary>
 public class InterstingAnswerTipsWindow : BaseWindow
 {
@@ -45,14 +45,11 @@ public class InterstingAnswerTipsWindow : BaseWindow
         base.OnRemoveListener();
     }
 
-    /// <summary>
-    /// The question title is written into the field named Answer; it does not show the correct
-    /// option.
-    /// </summary>
     public void Init(InterestingQuestion InterestingQuestion)
     {
         Helper.TransformHelper.FindChildByName(transform, "Why").GetComponent<Text>().text = InterestingQuestion.Why;
-        Helper.TransformHelper.FindChildByName(transform, "Answer").GetComponent<Text>().text = InterestingQuestion.Tittle;
+        string[] options = { InterestingQuestion.OptionA, InterestingQuestion.OptionB, InterestingQuestion.OptionC, InterestingQuestion.OptionD };
+        Helper.TransformHelper.FindChildByName(transform, "Answer").GetComponent<Text>().text = options[(int)System.Enum.Parse(typeof(InterstingAnswerEnum), InterestingQuestion.RightAnswer)];
     }
 
     protected override void RegisterUIEvent()

@@ -56,6 +56,7 @@ public class QuizTests
         Assert.Contains("TittleText \"第1关\"", screens[0]);
         Assert.Contains("TittleText \"第2关\"", screens[1]);
         Assert.Contains("Why \"“河”的左边是三点水，和水有关。\"", screens[2]);
+        Assert.Contains("Answer \"河\"", screens[2]);
         Assert.Contains("TittleText \"第3关\"", screens[3]);
         Assert.DoesNotContain("InterstingAnswerWindow", screens[4]);
         Assert.DoesNotContain("InterstingAnswerIndexWindow", screens[5]);
@@ -69,6 +70,7 @@ public class QuizTests
         string video = play.Run(Quiz + "tap 1\ntap 朋\ntap TipsBtn\nshow\n", env: server.Env);
         Assert.Contains("[ad] showAd", video);
         Assert.Contains("Why \"日字旁加月，就是明亮的“明”。\"", Play.LastScreen(video));
+        Assert.Contains("Answer \"明\"", Play.LastScreen(video));
     }
 
     [Fact]

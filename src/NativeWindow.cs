@@ -1,7 +1,7 @@
 using Game.View;
 
 /// <summary>
-/// 原生广告底板，点按钮关闭
+/// 原生广告底板，随原生广告打开和关闭
 /// </summary>
 public class NativeWindow : NoticeWindow
 {

@@ -12,7 +12,6 @@ namespace AnyThinkAds.Api
     public interface ATSDKInitListener
     {
         void initSuccess();
-        void initFail(string msg);
     }
 
     public interface ATGetUserLocationListener
@@ -22,11 +21,6 @@ namespace AnyThinkAds.Api
 
     public interface ATBannerAdListener
     {
-        void onAdAutoRefresh(string placementId, ATCallbackInfo callbackInfo);
-        void onAdAutoRefreshFail(string placementId, string code, string message);
-        void onAdClick(string placementId, ATCallbackInfo callbackInfo);
-        void onAdClose(string placementId);
-        void onAdCloseButtonTapped(string placementId, ATCallbackInfo callbackInfo);
         void onAdImpress(string placementId, ATCallbackInfo callbackInfo);
         void onAdLoad(string placementId);
         void onAdLoadFail(string placementId, string code, string message);
@@ -34,15 +28,10 @@ namespace AnyThinkAds.Api
 
     public interface ATInterstitialAdListener
     {
-        void onInterstitialAdClick(string placementId, ATCallbackInfo callbackInfo);
         void onInterstitialAdClose(string placementId, ATCallbackInfo callbackInfo);
-        void onInterstitialAdEndPlayingVideo(string placementId, ATCallbackInfo callbackInfo);
-        void onInterstitialAdFailedToPlayVideo(string placementId, string code, string message);
         void onInterstitialAdLoad(string placementId);
         void onInterstitialAdLoadFail(string placementId, string code, string message);
         void onInterstitialAdShow(string placementId, ATCallbackInfo callbackInfo);
-        void onInterstitialAdStartPlayingVideo(string placementId, ATCallbackInfo callbackInfo);
-        void onInterstitialAdFailedToShow(string placementId);
     }
 
     public interface ATRewardedVideoListener
@@ -51,9 +40,7 @@ namespace AnyThinkAds.Api
         void onRewardedVideoAdLoadFail(string placementId, string code, string message);
         void onRewardedVideoAdPlayStart(string placementId, ATCallbackInfo callbackInfo);
         void onRewardedVideoAdPlayEnd(string placementId, ATCallbackInfo callbackInfo);
-        void onRewardedVideoAdPlayFail(string placementId, string code, string message);
         void onRewardedVideoAdPlayClosed(string placementId, bool isReward, ATCallbackInfo callbackInfo);
-        void onRewardedVideoAdPlayClicked(string placementId, ATCallbackInfo callbackInfo);
         void onReward(string placementId, ATCallbackInfo callbackInfo);
     }
 
@@ -62,10 +49,6 @@ namespace AnyThinkAds.Api
         void onAdLoaded(string placementId);
         void onAdLoadFail(string placementId, string code, string message);
         void onAdImpressed(string placementId, ATCallbackInfo callbackInfo);
-        void onAdClicked(string placementId, ATCallbackInfo callbackInfo);
-        void onAdVideoStart(string placementId);
-        void onAdVideoEnd(string placementId);
-        void onAdVideoProgress(string placementId, int progress);
         void onAdCloseButtonClicked(string placementId, ATCallbackInfo callbackInfo);
     }
 

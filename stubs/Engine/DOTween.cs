@@ -9,7 +9,7 @@ using DG.Tweening.Plugins.Options;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart }
 
     public abstract class ABSSequentiable { }
 
@@ -19,7 +19,6 @@ namespace DG.Tweening
         static bool hooked;
         internal TweenCallback onComplete;
         internal int loops = 1;
-        internal LoopType loopType;
         internal float duration, elapsed;
 
         protected Tween()
@@ -34,7 +33,7 @@ namespace DG.Tweening
 
         internal abstract bool Alive { get; }
         internal abstract void Apply(float t);
-        internal abstract void Restart(bool yoyo);
+        internal abstract void Restart();
 
         static void Tick()
         {
@@ -57,7 +56,7 @@ namespace DG.Tweening
                 {
                     if (tw.loops > 1) tw.loops--;
                     tw.elapsed = 0;
-                    tw.Restart(tw.loopType == LoopType.Yoyo);
+                    tw.Restart();
                 }
             }
         }
@@ -70,10 +69,8 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             t.loops = loops;
-            t.loopType = loopType;
             return t;
         }
-        public static T SetLoops<T>(this T t, int loops) where T : Tween { return t.SetLoops(loops, LoopType.Restart); }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
             t.onComplete = action;
@@ -133,15 +130,6 @@ namespace DG.Tweening.Core
 
         internal override bool Alive { get { return target != null; } }
         internal override void Apply(float t) { set(Vector3.Lerp(from, to, t)); }
-        internal override void Restart(bool yoyo)
-        {
-            if (yoyo)
-            {
-                Vector3 f = from;
-                from = to;
-                to = f;
-            }
-            set(from);
-        }
+        internal override void Restart() { set(from); }
     }
 }

@@ -50,7 +50,7 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get; set; } = "save";
         public static string unityVersion { get { return "2019.4.0f1"; } }
-        public static string productName { get; set; } = "识字大冒险";
+        public static string productName { get; set; } = "Game";
         public static bool quitRequested { get; private set; }
         public static void OpenURL(string url) { Console.WriteLine("[url] " + url); }
         public static void LoadLevel(string name) { Console.WriteLine("[scene] " + name); }
@@ -246,8 +246,7 @@ namespace UnityEngine
                 return go;
             }
             // Art and sound are missing: a blank placeholder named after the path stands in.
-            var placeholder = (Object)Activator.CreateInstance(type == typeof(Texture2D) ? typeof(Sprite) : type, true);
-            if (type == typeof(Texture2D)) placeholder = new Texture2D(1, 1);
+            var placeholder = type == typeof(Texture2D) ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type, true);
             placeholder.name = path;
             return placeholder;
         }

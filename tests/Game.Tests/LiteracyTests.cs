@@ -117,9 +117,9 @@ public class LiteracyTests
         using var probe = new Play();
         string output = probe.Run(Guided, "--seed 1");
         string[] screens = output.Split("== screen").Skip(1).ToArray();
-        Assert.Contains("Tips \"按住鼠标，照着写一写\"", screens[0]);
-        Assert.Contains("Tips \"找到和它一样的字，点一下\"", screens[1]);
-        Assert.Contains("Tips \"拖动拼图块，把字拼完整\"", screens[2]);
+        Assert.Contains("LteratacyGuideWindow\n      Xie\n", screens[0]);
+        Assert.Contains("LteratacyGuideWindow\n      Lian\n", screens[1]);
+        Assert.Contains("LteratacyGuideWindow\n      Wan\n", screens[2]);
 
         using var play = new Play();
         play.Run(Guided + Play.SolvePuzzle(output), "--seed 1");

@@ -6,7 +6,7 @@ namespace Game.Tests;
 public class AdTests
 {
     [Fact]
-    public void AdSwitchShowsTheHomeCoinButtonOnlyWhenTheServiceSaysAdsOn()
+    public void AdSwitchShowsTheHomeCoinButtonAndBannerOnlyWhenTheServiceSaysAdsOn()
     {
         using var play = new Play();
         using (var on = new ConfigServer())
@@ -14,6 +14,8 @@ public class AdTests
             string output = play.Run("wait 4\nshow\n", env: on.Env);
             Assert.Contains("CoinBtn [button", Play.LastScreen(output));
             Assert.Contains("[ad] initSDK", output);
+            Assert.Contains("[ad] showBannerAd", output);
+            Assert.Contains("BannerAd\n  AdText \"广告\"", Play.LastScreen(output));
         }
         using (var off = new ConfigServer(adsOn: false))
         {
@@ -24,16 +26,6 @@ public class AdTests
         string offline = play.Run("wait 4\nshow\n");
         Assert.DoesNotContain("CoinBtn", Play.LastScreen(offline));
         Assert.DoesNotContain("[ad]", offline);
-    }
-
-    [Fact]
-    public void HomeShowsTheBanner()
-    {
-        using var play = new Play();
-        using var server = new ConfigServer();
-        string output = play.Run("wait 4\nshow\n", env: server.Env);
-        Assert.Contains("[ad] showBannerAd", output);
-        Assert.Contains("BannerAd\n  AdText \"广告\"", Play.LastScreen(output));
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public class HomeTests
     }
 
     [Fact]
-    public void SignInPaysOncADayAndCountsTheDays()
+    public void SignInPaysOncADayAndCountsTheDaysUpToSeven()
     {
         using var play = Ready();
         string output = play.Run("wait 4\ntap QiandaoBtn\ntap RightBtn\nshow\ntap BackBtn\ntap RightBtn\n");
@@ -37,6 +37,12 @@ public class HomeTests
         File.WriteAllText(Path.Combine(play.Data, "todaySign"), play.Save("todaySign").Replace(DateTime.Now.ToString("yyyy-MM-dd"), Yesterday));
         string doubled = play.Run("wait 4\ntap QiandaoBtn\ntap AdBtn\nshow\n", env: server.Env);
         Assert.Contains("CoinText \"+60\"", Play.LastScreen(doubled));
+
+        string lastDay = play.Save("todaySign").Replace(DateTime.Now.ToString("yyyy-MM-dd"), Yesterday);
+        File.WriteAllText(Path.Combine(play.Data, "todaySign"), System.Text.RegularExpressions.Regex.Replace(lastDay, "\"signDays\":\\d+", "\"signDays\":7"));
+        string wrapped = play.Run("wait 4\ntap QiandaoBtn\ntap RightBtn\nshow\n");
+        Assert.Contains("CoinText \"+20\"", Play.LastScreen(wrapped));
+        Assert.Contains("\"signDays\":1,", play.Save("todaySign"));
     }
 
     [Fact]

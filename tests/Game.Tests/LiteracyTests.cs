@@ -79,7 +79,12 @@ public class LiteracyTests
         const string ToWan = "wait 4\ntap Literacy\ntap Type1\ntap 日\nwait 3\ntap JumpBtn\ntap JumpBtn\nmove 540 1800\ntap TipsBtn\nshow\n";
         string wan = play.Run(ToWan, "--seed 1");
         Assert.Contains("Preview [texture 日]", Play.LastScreen(wan));
-        string output = play.Run(ToWan + Play.SolvePuzzle(wan) + "show\n", "--seed 1");
+        string[] moves = Play.SolvePuzzle(wan).Split('\n');
+        string firstSwap = string.Join("\n", moves.Take(3)) + "\nshow\n";
+        string output = play.Run(ToWan + firstSwap + string.Join("\n", moves.Skip(3)) + "show\n", "--seed 1");
+        string swapped = output.Split("== screen")[2];
+        Assert.Contains("Board Mosaic", swapped);
+        Assert.DoesNotContain("SuccessWindow", swapped);
         string screen = Play.LastScreen(output);
         Assert.Contains("ConteText \"日\"", screen);
         Assert.Contains("CoinText \"+ 10\"", screen);

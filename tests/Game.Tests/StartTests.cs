@@ -6,24 +6,6 @@ namespace Game.Tests;
 public class StartTests
 {
     [Fact]
-    public void SplashThenHomeFromANewSaveThatIsReadBackOnTheNextStart()
-    {
-        using var play = new Play();
-        string first = play.Run("show\nwait 4\nshow\nwait 300\n");
-        string splash = first.Substring(0, first.IndexOf("> wait 4"));
-        Assert.Contains("Loading [slider", splash);
-        Assert.Contains("LoadintText \"加载中.", splash);
-        string home = Play.LastScreen(first);
-        Assert.Contains("PowerText \"5\"", home);
-        Assert.Contains("CointText \"200\"", home);
-        Assert.Contains("PowerTime \"04:5", home);
-        Assert.Contains("\"power\":6", play.Save("gameData"));
-
-        string second = play.Run("wait 4\nshow\n");
-        Assert.Contains("PowerText \"6\"", Play.LastScreen(second));
-    }
-
-    [Fact]
     public void PrivacyConsentIsAskedUntilAgreed()
     {
         using var play = new Play();
@@ -50,12 +32,21 @@ public class StartTests
     }
 
     [Fact]
-    public void StaminaRefillsEveryFiveMinutesUpToTheMaximum()
+    public void SplashThenHomeFromANewSaveWhoseStaminaRefillsUpToTheMaximumAndIsReadBack()
     {
         using var play = new Play();
-        string output = play.Run(Play.Home + "wait 200\nshow\nwait 100\nshow\n");
-        Assert.Contains("PowerTime \"01:", output);
-        Assert.Contains("PowerText \"6\"", Play.LastScreen(output));
+        string first = play.Run("show\n" + Play.Home + "show\nwait 200\nshow\nwait 100\nshow\n");
+        string splash = first.Substring(0, first.IndexOf("> wait 4"));
+        Assert.Contains("Loading [slider", splash);
+        Assert.Contains("LoadintText \"加载中.", splash);
+        string home = first.Split("== screen")[2];
+        Assert.Contains("PowerText \"5\"", home);
+        Assert.Contains("CointText \"200\"", home);
+        Assert.Contains("PowerTime \"04:5", home);
+        Assert.Contains("PowerTime \"01:", first);
+        Assert.Contains("PowerText \"6\"", Play.LastScreen(first));
+        Assert.Contains("\"power\":6", play.Save("gameData"));
+        Assert.Contains("PowerText \"6\"", Play.LastScreen(play.Run("wait 4\nshow\n")));
         File.WriteAllText(Path.Combine(play.Data, "gameData"), play.Save("gameData").Replace("\"power\":6", "\"power\":10"));
         Assert.Contains("PowerTime \"体力满\"", Play.LastScreen(play.Run("wait 4\nshow\n")));
     }

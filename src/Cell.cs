@@ -15,8 +15,8 @@ public class Cell : MonoBehaviour
     {
         this.data = data;
 
-        rightPos = new Vector3(data.posX * data.sizeCellX - data.sizeBoardX * data.sizeCellX / 2 + data.sizeCellX / 2,
-            -data.posY * data.sizeCellY + data.sizeBoardY * data.sizeCellY / 2 - data.sizeCellY / 2, 0);
+        rightPos = new Vector3(data.posX * data.sizeCellX - data.sizeBoardX * data.sizeCellX / 2f + data.sizeCellX / 2f,
+            -data.posY * data.sizeCellY + data.sizeBoardY * data.sizeCellY / 2f - data.sizeCellY / 2f, 0);
         mesh.transform.localScale = new Vector3(data.sizeCellX * 2, data.sizeCellY * 2, 1);
 
         mesh.sharedMaterial = new Material(mesh.sharedMaterial);

@@ -23,6 +23,8 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
         this.transform = transform;
         rightScrollView = (ModuleManager.Instance.windowManager.GetWindow(WindowType.InterstingAnswerIndexWindow)as InterstingAnswerIndexWindow).rightScrollView;
         UpdateUI();
+        // Removing first keeps a second Init from stacking another Dispatch handler.
+        ModuleManager.Instance.gameDataEvent.RemoveEventListener(EventId.gameData, Dispatch);
         ModuleManager.Instance.gameDataEvent.AddEventListener(EventId.gameData, Dispatch);
         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
     }
@@ -43,10 +45,11 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
         {
             rightScrollCount = Constants.InterestingQuestionList.InterestingQuestion.Count / 10 + 1;
         }
-        // Pooled items are collected before rebuilding. leftButtons is never cleared, though, so a
-        // second Init adds to it.
+        // Pooled items and the button list are cleared before rebuilding, so a second Init does
+        // not add to them.
         ModuleManager.Instance.poolManager.CollectObjectByKey("InterstingAnserLeftScrollVIewItem");
         ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("InterstingAnserLeftScrollVIewItem");
+        leftButtons.Clear();
         for (int i = 0; i < rightScrollCount; i++)
         {
             GameObject gameObject = ModuleManager.Instance.poolManager.CreateObject("InterstingAnserLeftScrollVIewItem", prefabs, content);

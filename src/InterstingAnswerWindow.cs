@@ -170,6 +170,8 @@ public class InterstingAnswerWindow : BaseWindow
         this.isDeletePower = isDeletePower;
         interestingQuestion = Constants.InterestingQuestionList.InterestingQuestion[index];
         this.index = index;
+        // There is no question after the last one, so the jump button is hidden there.
+        Helper.TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < Constants.InterestingQuestionList.InterestingQuestion.Count - 1);
         DeletPower();
         Helper.TransformHelper.FindChildByName(transform, "Timu").GetComponent<Text>().text = interestingQuestion.Tittle;
         GameObject itemPre = Helper.TransformHelper.FindChildByName(transform, "Item").gameObject;

@@ -44,8 +44,8 @@ public class LianCtrl : Singleton<LianCtrl>
 
 
         Transform pareTransform = TransformHelper.FindChildByName(transform, "ParentContainer");
-        // Choices are the current word and the next three; near the list end they are taken from
-        // ten entries back.
+        // Choices are the current word and the next three; near the list end they wrap round to the
+        // start of the list.
         for (int i = 0; i < 4; i++)
         {
             GameObject go = GameObject.Instantiate<GameObject>(item);
@@ -70,9 +70,7 @@ public class LianCtrl : Singleton<LianCtrl>
             }
             else
             {
-                // With index below 10 this index goes negative; it needs at least ten entries
-                // before the current one.
-                text.text = list[index - 10 + i].Word;
+                text.text = list[index + i - list.Count].Word;
             }
             Button btn = go.GetComponent<Button>();
             btn.onClick.AddListener(() =>

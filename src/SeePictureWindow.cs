@@ -285,6 +285,8 @@ public class SeePictureWindow : BaseWindow
         this.list = list;
         seePicture = list[index];
         this.index = index;
+        // There is no level after the last one, so the jump button is hidden there.
+        TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < list.Count - 1);
         InitAnswerText();
         DeletPower();
     }

@@ -20,6 +20,8 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
         this.transform = transform;
         rightScrollView = ((SpellIndexWindow)ModuleManager.Instance.windowManager.GetWindow(WindowType.SpellIndexWindow)).rightScrollView;
         UpdateUI();
+        // Removing first keeps a second Init from stacking another Dispatch handler.
+        ModuleManager.Instance.gameDataEvent.RemoveEventListener(EventId.gameData, Dispatch);
         ModuleManager.Instance.gameDataEvent.AddEventListener(EventId.gameData, Dispatch);
         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
     }
@@ -45,6 +47,7 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
         // not duplicated.
         ModuleManager.Instance.poolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
         ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
+        leftButtons.Clear();
         for (int i = 0; i < cpNumber; i++)
         {
             StrongestSpelling spellStrongestSpelling = Constants.StrongestSpelList.StrongestSpelling[i];

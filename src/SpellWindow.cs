@@ -224,6 +224,8 @@ public class SpellWindow : BaseWindow
         // index must be a valid position in StrongestSpelling.
         currentStrongSplling = Constants.StrongestSpelList.StrongestSpelling[index];
         this.index = index;
+        // There is no level after the last one, so the jump button is hidden there.
+        Helper.TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < Constants.StrongestSpelList.StrongestSpelling.Count - 1);
         // Power is charged before the parts are built, each time Init runs.
         DeletPower();
         Print.Log(currentStrongSplling.Answer);

@@ -64,7 +64,9 @@ public class QuizTests
 
         play.SetSave("InterestingQuestionBreakThroughCount", 5);
         play.SetSave("power", 5);
-        Assert.DoesNotContain("NextBtn", Play.LastScreen(play.Run(Quiz + "tap 5\ntap 飞\nshow\n")));
+        string last = play.Run(Quiz + "tap 5\nshow\ntap 飞\nshow\n");
+        Assert.DoesNotContain("JumpBtn", last.Split("== screen")[1]);
+        Assert.DoesNotContain("NextBtn", Play.LastScreen(last));
 
         using var server = new ConfigServer();
         string video = play.Run(Quiz + "tap 1\ntap 朋\ntap TipsBtn\nshow\n", env: server.Env);

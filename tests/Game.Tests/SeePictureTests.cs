@@ -67,7 +67,9 @@ public class SeePictureTests
         Assert.Contains("\"tips\":2,\"jumps\":2,", play.Save("gameData"));
 
         play.SetSave("SeePictureType1BreakThroughCount", 5);
-        Assert.DoesNotContain("NextBtn", Play.LastScreen(play.Run(type1 + "tap 5\ntap 人\nshow\n")));
+        string last = play.Run(type1 + "tap 5\nshow\ntap 人\nshow\n");
+        Assert.DoesNotContain("JumpBtn", last.Split("== screen")[1]);
+        Assert.DoesNotContain("NextBtn", Play.LastScreen(last));
 
         play.SetSave("power", 5);
         using var server = new ConfigServer();

@@ -105,6 +105,9 @@ public class SpellTests
         string buy = play.Run("wait 4\ntap Spell\ntap 2\ntap JumpBtn\ntap CoinBtn\nshow\n");
         Assert.Contains("JumpText \"+5\"", Play.LastScreen(buy));
         Assert.Contains("\"jumps\":5,", play.Save("gameData"));
+
+        play.SetSave("spellBreakThroughCount", 12);
+        Assert.DoesNotContain("JumpBtn", Play.LastScreen(play.Run("wait 4\ntap Spell\ntap 12\nshow\n")));
     }
 
     [Fact]

@@ -15,6 +15,6 @@ public class AnimationManager : MonoSingleton<AnimationManager>
     public void UpToDown(Transform transform)
     {
         transform.localPosition = new Vector3(0, 1000, 0);
-        transform.DOMoveY(0, 0.3f);
+        transform.DOLocalMoveY(0, 0.3f);
     }
 }

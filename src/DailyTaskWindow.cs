@@ -184,6 +184,11 @@ public class DailyTaskWindow : BaseWindow
                 return;
 
             }
+            // A chest that is already ready got its click listener from an earlier dispatch.
+            if (TransformHelper.FindChildByName(go.transform, "TreasureBtn").GetComponent<Button>().interactable)
+            {
+                return;
+            }
             TransformHelper.FindChildByName(go.transform, "TreasureBtn").GetComponent<Button>().interactable = true;
             TransformHelper.FindChildByName(go.transform, "TreasureBtn").GetComponent<Image>().sprite = TransformHelper.FindChildByName(go.transform, "ReadyTreasure").GetComponent<Image>().sprite;
             // Reported with false while the chest is ready but unclaimed. The click below reports

@@ -100,6 +100,6 @@ public class SettingsWindow : BaseWindow
     {
         // Builds a mailto link to the feedback address with the product name as subject; Uri turns
         // characters such as spaces in the name into escaped form.
-        Application.OpenURL(new Uri(string.Format("mailto:{0}?subject={1}", Constants.settings.suggestions, Application.productName)).ToString());
+        Application.OpenURL(new Uri(string.Format("mailto:{0}?subject={1}", Constants.settings.suggestions, Application.productName)).AbsoluteUri);
     }
 }

@@ -18,10 +18,9 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
     string showingVideoScenario = "YOUR_VIDEO_SHOWING_SCENARIO_ID";
     string mPlacementId_native_all = "YOUR_NATIVE_PLACEMENT_ID";//原生广告
     /// <summary>
-    /// This is read once when the component is created. Later screen size changes are not seen
-    /// through this field.
+    /// This is read once in Start. Later screen size changes are not seen through this field.
     /// </summary>
-    int Height = Screen.height;
+    int Height;
     public void LoadBanner()
     {
         loadBannerAd();
@@ -110,6 +109,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
     void Start()
     {
         this.screenWidth = Screen.width;
+        this.Height = Screen.height;
     }
     class InitListener : ATSDKInitListener
     {
@@ -432,15 +432,28 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         public void onRewardedVideoAdPlayFail(string placementId, string code, string message)
         {
             Print.Log("Developer onRewardedVideoAdPlayFail------code:" + code + "---message:" + message);
+            // No reward follows a failed play, so the next video is loaded here.
+            MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(delegate ()
+            {
+                MonoSingleton<ModuleManager>.Instance.toponAdv.LoadVideo();
+            });
         }
         /// <summary>
         /// Closing reports nothing to the game, even when isReward is true. The game hears about
-        /// rewards only through onReward.
+        /// rewards only through onReward, which loads the next video; a close without a reward
+        /// loads it here.
         /// </summary>
         public void onRewardedVideoAdPlayClosed(string placementId, bool isReward, ATCallbackInfo callbackInfo)
         {
             Print.Log("奖励视频关闭");
-            
+            if (!isReward)
+            {
+                MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(delegate ()
+                {
+                    MonoSingleton<ModuleManager>.Instance.toponAdv.LoadVideo();
+                });
+            }
+
             Print.Log("Developer onRewardedVideoAdPlayClosed------isReward:" + isReward + "->" + Json.Serialize(callbackInfo.toDictionary()));
         }
 
@@ -574,7 +587,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         marginLeft = 0;
         marginTop = 0;
         loadHeight = Screen.width;
-        // This uses the height captured at creation, not the current Screen.height.
+        // This uses the height captured in Start, not the current Screen.height.
         showWidth = Height;
         gravity = 12;
         atNativeConfig.mainImageProperty = new ATNativeItemProperty(marginLeft, marginTop, loadHeight, showWidth, backgroundColor, textColor, gravity);

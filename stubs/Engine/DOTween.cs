@@ -88,10 +88,10 @@ namespace DG.Tweening
         {
             return To(target, () => target.localScale, v => target.localScale = v, endValue, duration);
         }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            Vector3 p = target.position;
-            return To(target, () => target.position, v => target.position = v, new Vector3(p.x, endValue, p.z), duration);
+            Vector3 p = target.localPosition;
+            return To(target, () => target.localPosition, v => target.localPosition = v, new Vector3(p.x, endValue, p.z), duration);
         }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {

@@ -53,7 +53,7 @@ public class AdvManager : MonoSingleton<AdvManager>
         string json = MonoSingleton<ModuleManager>.Instance.jsonManager.ObjectToJson(dic);
         byte[] jsonbyte = Encoding.Default.GetBytes(json);
         string url = "https://game-config.example/api/v1/getGameConfig";
-        StartCoroutine(MonoSingleton<ModuleManager>.Instance.netWorkMamager.PostByString(url, jsonbyte, action));
+        StartCoroutine(MonoSingleton<ModuleManager>.Instance.netWorkManager.PostByString(url, jsonbyte, action));
 
     }
     public void Init()
@@ -84,10 +84,10 @@ public class AdvManager : MonoSingleton<AdvManager>
 
     public void ShowInterstitial()
     {
-        Constants.breakThounghCount++;
-        if(Constants.breakThounghCount == 3)
+        Constants.breakThroughCount++;
+        if(Constants.breakThroughCount == 3)
         {
-            Constants.breakThounghCount = 0;
+            Constants.breakThroughCount = 0;
             ShowInters();
         }
        

@@ -74,7 +74,7 @@ public class CoinNotEnoughWindow : BaseWindow
                         // from the save's watchVideoRewardCoin.
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(selfType);
                         RewardWindow window = (RewardWindow)MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.RewardWindow);
-                        window.Init(new PropReward { cointCount = Constants.gameData.watchVideoRewardCoin });
+                        window.Init(new PropReward { coinCount = Constants.gameData.watchVideoRewardCoin });
                     });
 
                 });

@@ -33,5 +33,5 @@ public static class Constants
     /// <summary>
     /// 过关次数，每3次弹一次插屏
     /// </summary>
-    public static int breakThounghCount;
+    public static int breakThroughCount;
 }

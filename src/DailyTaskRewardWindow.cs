@@ -29,10 +29,10 @@ public class DailyTaskRewardWindow : BaseWindow
     {
         propReard = propReward;
         this.dailyTask = dailyTask;
-        if (propReward.cointCount != 0)
+        if (propReward.coinCount != 0)
         {
             transform.FindChildByName("Coin").gameObject.SetActive(true);
-            transform.FindChildByName("Coin").FindChildByName("CoinText").GetComponent<Text>().text = "+" + propReward.cointCount.ToString();
+            transform.FindChildByName("Coin").FindChildByName("CoinText").GetComponent<Text>().text = "+" + propReward.coinCount.ToString();
         }
         if (propReward.powerCount != 0)
         {
@@ -94,7 +94,7 @@ public class DailyTaskRewardWindow : BaseWindow
                     dictionary.Add("task_event_click", dailyTask.Content);
                     dictionary.Add("task_element_button", "Right");
                     ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
-                    Constants.gameData.coin += propReard.cointCount;
+                    Constants.gameData.coin += propReard.coinCount;
                     Constants.gameData.power += propReard.powerCount;
                     // Energy may go above the maximum; the regeneration timer is just stopped once
                     // the cap is reached.
@@ -116,7 +116,7 @@ public class DailyTaskRewardWindow : BaseWindow
                     dictionary.Add("task_event_click", dailyTask.Content);
                     dictionary.Add("task_element_button", "Right");
                     ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
-                    Constants.gameData.coin += propReard.cointCount;
+                    Constants.gameData.coin += propReard.coinCount;
                     Constants.gameData.power += propReard.powerCount;
                     if (Constants.gameData.power >= Constants.maxPower)
                     {
@@ -143,7 +143,7 @@ public class DailyTaskRewardWindow : BaseWindow
                         dictionary.Add("task_element_button", "Double");
                         ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
                         // Doubled claim: a task worth 30 coins and 2 energy grants 60 and 4.
-                        Constants.gameData.coin += propReard.cointCount * 2;
+                        Constants.gameData.coin += propReard.coinCount * 2;
                         Constants.gameData.power += propReard.powerCount * 2;
                         if (Constants.gameData.power >= Constants.maxPower)
                         {

@@ -205,7 +205,7 @@ public class DailyTaskWindow : BaseWindow
               ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodayProgress);
               DailyTaskRewardWindow window = (DailyTaskRewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.DailyTaskRewardWindow);
               // Only coin and power come from the row, so tipsCount and jumpCount stay 0.
-              window.Init(new PropReward { cointCount = dailyTask.TreasureGetCoin, powerCount = dailyTask.TreasureGetPower }, dailyTask);
+              window.Init(new PropReward { coinCount = dailyTask.TreasureGetCoin, powerCount = dailyTask.TreasureGetPower }, dailyTask);
 
 
           });

@@ -12,7 +12,7 @@ public static class EventId
     public const string LiteracyIndexLeftButton = "LiteracyIndexLeftButton";
     public const string SeePictureIndexLeftButton = "SeePictureIndexLeftButton";
     public const string LiteracySuccess = "LiteracySuccess";
-    public const string LiteratacyGuidWan = "LiteratacyGuidWan";
+    public const string LiteratacyGuideWan = "LiteratacyGuideWan";
     public const string LiteratacyPintuGOActive = "LiteratacyPintuGOActive";
     public const string OpenHelpTips = "OpenHelpTips";
     public const string PintuPreviewImage = "PintuPreviewImage";

@@ -178,7 +178,7 @@ public class PropReward
     /// <summary>
     /// 金币
     /// </summary>
-    public int cointCount;
+    public int coinCount;
     /// <summary>
     /// 体力
     /// </summary>

@@ -48,14 +48,14 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
         // Pooled items and the button list are cleared before rebuilding, so a second Init does
         // not add to them.
         ModuleManager.Instance.poolManager.CollectObjectByKey("InterstingAnserLeftScrollVIewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("InterstingAnserLeftScrollVIewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("InterstingAnserLeftScrollVIewItem");
         leftButtons.Clear();
         for (int i = 0; i < rightScrollCount; i++)
         {
             GameObject gameObject = ModuleManager.Instance.poolManager.CreateObject("InterstingAnserLeftScrollVIewItem", prefabs, content);
             gameObject.SetActive(true);
             gameObject.transform.SetParent(content, false);
-            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<LeftButton>("InterstingAnserLeftScrollVIewItem");
+            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("InterstingAnserLeftScrollVIewItem");
             leftButton.Init(gameObject.transform, string.Format("第 {0} 章", i + 1));
             leftButton.AddListener(delegate () { SellectButtn(leftButton); });
             leftButtons.Add(leftButton);

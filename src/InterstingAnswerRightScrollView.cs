@@ -27,7 +27,7 @@ public class InterstingAnswerRightScrollView : Singleton<InterstingAnswerRightSc
     {
         //对象池回收之前创建的对象
         ModuleManager.Instance.poolManager.CollectObjectByKey("InterstingRightScrollViewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("InterstingRightScrollViewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("InterstingRightScrollViewItem");
 
         for (int i = 0; i < itemCount; i++)
         {
@@ -41,7 +41,7 @@ public class InterstingAnswerRightScrollView : Singleton<InterstingAnswerRightSc
             // the shared loop variable.
             int itemIndex = i;
 
-            IndexRightButtonCtrl ctrl =(IndexRightButtonCtrl) ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<IndexRightButtonCtrl>("InterstingRightScrollViewItem");
+            IndexRightButtonCtrl ctrl =(IndexRightButtonCtrl) ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("InterstingRightScrollViewItem");
             ctrl.Init(level, levelBreld, go.transform, level.ToString());
 
             ctrl.AddListener(() =>

@@ -82,10 +82,9 @@ public class Lib : MonoBehaviour
     {
         foreach (Transform trans in root)
         {
-            Component comp = trans;
-            comp.gameObject.SetActive(false);
+            trans.gameObject.SetActive(false);
 
-            Destroy(comp.gameObject);
+            Destroy(trans.gameObject);
         }
     }
 

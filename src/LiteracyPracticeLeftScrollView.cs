@@ -57,7 +57,7 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
         // Pooled items from an earlier build are collected before new ones are drawn, so old
         // buttons are not duplicated.
         MonoSingleton<ModuleManager>.Instance.poolManager.CollectObjectByKey("LiteracyLeftScrollVIewItem");
-        MonoSingleton<ModuleManager>.Instance.componentsSctiptsPoolManager.CollectObjectByKey("LiteracyLeftScrollVIewItem");
+        MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CollectObjectByKey("LiteracyLeftScrollVIewItem");
         leftButtons.Clear();
 
         for (int i = 0; i < count; i++)
@@ -68,7 +68,7 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
             go.SetActive(true);
             go.transform.SetParent(parentTran, false);
 
-            LeftButton leftButton = (LeftButton)MonoSingleton<ModuleManager>.Instance.componentsSctiptsPoolManager.CreateScripts<LeftButton>("LiteracyLeftScrollVIewItem");
+            LeftButton leftButton = (LeftButton)MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("LiteracyLeftScrollVIewItem");
             leftButton.Init(go.transform, string.Format("第 {0} 章", i + 1));
 
             leftButton.AddListener(() =>

@@ -28,7 +28,7 @@ public class LiteracyPracticeRightScrollView : Singleton<LiteracyPracticeRightSc
     private void UpdateUI()
     {
         MonoSingleton<ModuleManager>.Instance.poolManager.CollectObjectByKey("LiteracyRightScrollViewItem");
-        MonoSingleton<ModuleManager>.Instance.componentsSctiptsPoolManager.CollectObjectByKey("LiteracyRightScrollViewItem");
+        MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CollectObjectByKey("LiteracyRightScrollViewItem");
         // itemCount is 10, or fewer for the last chapter, so level never passes list.Count.
         for (int i = 0; i < itemCount; i++)
         {
@@ -38,7 +38,7 @@ public class LiteracyPracticeRightScrollView : Singleton<LiteracyPracticeRightSc
             // Copied into a local so each click handler captures its own item number instead of
             // the loop variable.
             int itemIndex = i;
-            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)MonoSingleton<ModuleManager>.Instance.componentsSctiptsPoolManager.CreateScripts<IndexRightButtonCtrl>("LiteracyRightScrollViewItem");
+            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("LiteracyRightScrollViewItem");
             int currentLevel = 1;
             if (Constants.LiteracyPracticeType == (int)LiteracyPracticeType.mingci)
             {

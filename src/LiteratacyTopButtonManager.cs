@@ -40,14 +40,14 @@ public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
     {
         listButtons.Clear();
         // Returns earlier pooled tab scripts before new ones are made for this window.
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("LiteracyTopButton");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("LiteracyTopButton");
         // Tabs are created in stage order, so list position equals stage number.
         for (var i = 0; i < 4; i++)
         {
             GameObject newGo = Object.Instantiate(go);
             newGo.gameObject.SetActive(true);
             newGo.transform.SetParent(TopSellectContainer, false);
-            LiteratacyTopButton LiteratacyTopButton = (LiteratacyTopButton)ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<LiteratacyTopButton>("LiteracyTopButton");
+            LiteratacyTopButton LiteratacyTopButton = (LiteratacyTopButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LiteratacyTopButton>("LiteracyTopButton");
             listButtons.Add(LiteratacyTopButton);
             if (i == 0)
             {

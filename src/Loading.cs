@@ -32,14 +32,14 @@ public class LoadingInterface
 /// </summary>
 public class SplashLoading : LoadingInterface
 {
-    private Slider slier;
-    private Text loadintText;
+    private Slider slider;
+    private Text loadingText;
     string[] loadingStr = { "加载中.", "加载中. .", "加载中. . ." };
     WaitForSeconds wait = new WaitForSeconds(0.1f);
     public SplashLoading(Transform SplashWindowTran)
     {
-        slier = TransformHelper.FindChildByName(SplashWindowTran, "Loading").GetComponent<Slider>();
-        loadintText = TransformHelper.FindChildByName(SplashWindowTran, "LoadintText").GetComponent<Text>();
+        slider = TransformHelper.FindChildByName(SplashWindowTran, "Loading").GetComponent<Slider>();
+        loadingText = TransformHelper.FindChildByName(SplashWindowTran, "LoadintText").GetComponent<Text>();
         OnEnter();
     }
 
@@ -47,10 +47,10 @@ public class SplashLoading : LoadingInterface
     {
         // Moves 0.01 per frame, so the bar fills in about 100 frames no matter how long loading
         // really takes.
-        while (slier.value < 1)
+        while (slider.value < 1)
         {
             yield return null;
-            slier.value += 0.01f;
+            slider.value += 0.01f;
         }
     }
 
@@ -59,11 +59,11 @@ public class SplashLoading : LoadingInterface
         int index = 0;
         // Stops once the slider reaches 1, and then hands off to OnExit. This coroutine, not the
         // slider one, ends the splash screen.
-        while (slier.value < 1)
+        while (slider.value < 1)
         {
             yield return wait;
-            // index % 3 cycles the three dot patterns, one every 0.1 seconds.
-            loadintText.text = loadingStr[index % 3];
+            // Cycles the three dot patterns, one every 0.1 seconds.
+            loadingText.text = loadingStr[index % loadingStr.Length];
             index++;
         }
         OnExit();
@@ -133,8 +133,8 @@ public class SplashLoading : LoadingInterface
     public override void OnExit()
     {
         base.OnExit();
-        // Stops every coroutine on WindowManager. It relies on both loading coroutines having been
-        // started there too.
+        // Stops the coroutines on WindowManager. The loading coroutines run on ModuleManager and end
+        // by themselves.
         WindowManager.Instance.StopAllCoroutines();
         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(WindowType.SplashWindow);
         MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.IndexWindow);
@@ -268,30 +268,30 @@ public class SplashLoading : LoadingInterface
 
     private void GameBreakthrough()
     {
-        Constants.GameBreakthroughList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameBreakthroughList>(Constants.initValue); ;
+        Constants.GameBreakthroughList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameBreakthroughList>(Constants.initValue);
     }
 
     private void GameTreasure()
     {
-        Constants.GameTreasureList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameTreasureList>(Constants.initValue); ;
+        Constants.GameTreasureList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameTreasureList>(Constants.initValue);
     }
 
     private void DailyTask()
     {
-        Constants.DailyTaskList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<DailyTaskList>(Constants.initValue); ;
+        Constants.DailyTaskList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<DailyTaskList>(Constants.initValue);
     }
 
     private void GameUnlockList()
     {
-        Constants.GameUnlockList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameUnlockList>(Constants.initValue); ;
+        Constants.GameUnlockList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<GameUnlockList>(Constants.initValue);
     }
     private void PropsConfigList()
     {
-        Constants.PropsConfigList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<PropsConfigList>(Constants.initValue); ;
+        Constants.PropsConfigList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<PropsConfigList>(Constants.initValue);
     }
     private void SigninConfigurationList()
     {
-        Constants.SigninConfigurationList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<SigninConfigurationList>(Constants.initValue); ;
+        Constants.SigninConfigurationList = MonoSingleton<ModuleManager>.Instance.jsonManager.JsonToObject<SigninConfigurationList>(Constants.initValue);
     }
 
     public override void OnUpdate()

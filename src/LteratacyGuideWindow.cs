@@ -55,13 +55,13 @@ public class LteratacyGuideWindow : BaseWindow
     }
 
     /// <summary>
-    /// Wan is only closed by the LiteratacyGuidWan event, so something outside this window must
+    /// Wan is only closed by the LiteratacyGuideWan event, so something outside this window must
     /// dispatch it.
     /// </summary>
     protected override void RegisterUIEvent()
     {
         base.RegisterUIEvent();
-        ModuleManager.Instance.gameDataEvent.AddEventListener(EventId.LiteratacyGuidWan, CloseWan);
+        ModuleManager.Instance.gameDataEvent.AddEventListener(EventId.LiteratacyGuideWan, CloseWan);
     }
 
     /// <summary>

@@ -16,11 +16,11 @@ public class ModuleManager : MonoSingleton<ModuleManager>
     public GuideManager guideManager;
     public DailyTaskManager dailyTaskManager;
     public PoolManager poolManager;
-    public ComponentsScriptsPoolManager componentsSctiptsPoolManager;
+    public ComponentsScriptsPoolManager componentsScriptsPoolManager;
     public EventDispatcher gameDataEvent;
     public EventDispatcher adEvent;
     public EventManager eventManager;
-    public NetWorkManager netWorkMamager;
+    public NetWorkManager netWorkManager;
     public AnimationManager animationManager;
     public AudioManger audioManger;
     public UploadEventManager uploadEventManager;
@@ -41,10 +41,10 @@ public class ModuleManager : MonoSingleton<ModuleManager>
         guideManager = new GuideManager();
         dailyTaskManager = new DailyTaskManager();
         poolManager = new PoolManager();
-        componentsSctiptsPoolManager = new ComponentsScriptsPoolManager();
+        componentsScriptsPoolManager = new ComponentsScriptsPoolManager();
         gameDataEvent = new EventDispatcher();
         adEvent = new EventDispatcher();
-        netWorkMamager = new NetWorkManager();
+        netWorkManager = new NetWorkManager();
         resManager = ResManager.Instance;
         eventManager = MonoSingleton<EventManager>.Instance;
         windowManager = WindowManager.Instance;

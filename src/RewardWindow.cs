@@ -23,11 +23,11 @@ public class RewardWindow : BaseWindow
     public void Init(PropReward propReward)
     {
 
-        if (propReward.cointCount != 0)
+        if (propReward.coinCount != 0)
         {
             transform.FindChildByName("Coin").gameObject.SetActive(true);
-            transform.FindChildByName("Coin").FindChildByName("CoinText").GetComponent<Text>().text = "+" + propReward.cointCount.ToString();
-            Constants.gameData.coin += propReward.cointCount;
+            transform.FindChildByName("Coin").FindChildByName("CoinText").GetComponent<Text>().text = "+" + propReward.coinCount.ToString();
+            Constants.gameData.coin += propReward.coinCount;
         }
         if (propReward.powerCount != 0)
         {

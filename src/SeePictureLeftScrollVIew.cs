@@ -46,14 +46,14 @@ public class SeePictureLeftScrollVIew : Singleton<SeePictureLeftScrollVIew>
         // Returns earlier chapter buttons to the pools before rebuilding, so reopening does not
         // duplicate them.
         ModuleManager.Instance.poolManager.CollectObjectByKey("PictureLeftScrollVIewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("PictureLeftScrollVIewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("PictureLeftScrollVIewItem");
         leftButtons.Clear();
         for (int i = 0; i < leftItemCount; i++)
         {
             GameObject leftItemGO = ModuleManager.Instance.poolManager.CreateObject("PictureLeftScrollVIewItem", Item, leftScrollViewContent);
             leftItemGO.SetActive(true);
             leftItemGO.transform.SetParent(leftScrollViewContent,false);
-            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<LeftButton>("PictureLeftScrollVIewItem");
+            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("PictureLeftScrollVIewItem");
             leftButton.Init(leftItemGO.transform, string.Format("第 {0} 章",(i + 1)));
             leftButton.AddListener(()=> {
                 SellectButtn(leftButton);

@@ -27,7 +27,7 @@ public class SeePictureRightScrollView : Singleton<SeePictureRightScrollView>
         // Pooled items and scripts are collected first so the grid shows only this chapter's
         // levels.
         ModuleManager.Instance.poolManager.CollectObjectByKey("PictureRightScrollViewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("PictureRightScrollViewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("PictureRightScrollViewItem");
         for (int i = 0; i < itemCount; i++)
         {
             GameObject item = ModuleManager.Instance.poolManager.CreateObject("PictureRightScrollViewItem", itemPre, parentTran);
@@ -36,7 +36,7 @@ public class SeePictureRightScrollView : Singleton<SeePictureRightScrollView>
             // Copied into a local so each click handler keeps its own slot, not the loop
             // variable's last value.
             int itemIndex = i;
-            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<IndexRightButtonCtrl>("PictureRightScrollViewItem");
+            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("PictureRightScrollViewItem");
             int breakThroughCount = 1;
             if (Constants.SeePictureType == 1)
             {

@@ -94,7 +94,7 @@ public class SigninWindow : BaseWindow
                     ModuleManager.Instance.signManager.WriteSign();
                     ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodaySignIn);
                     ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodayProgress);
-                    ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, cointCount = dailyTask.TreasureGetCoin });
+                    ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, coinCount = dailyTask.TreasureGetCoin });
 
                     Dictionary<string, string> parameters2 = new Dictionary<string, string>();//属性参数的集合
                     // The reported day is taken after the increment, so the first claim reports 1.
@@ -136,7 +136,7 @@ public class SigninWindow : BaseWindow
                         ModuleManager.Instance.signManager.WriteSign();
                         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodaySignIn);
                         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodayProgress);
-                        ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, cointCount = dailyTask.TreasureGetCoin });
+                        ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, coinCount = dailyTask.TreasureGetCoin });
 
                         Dictionary<string, string> parameters2 = new Dictionary<string, string>();//属性参数的集合
                         parameters2.Add("sign_time_click", Constants.todaySign.signDays.ToString());

@@ -46,7 +46,7 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
         // Returns pooled items and scripts before rebuilding so entries from an earlier Init are
         // not duplicated.
         ModuleManager.Instance.poolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
         leftButtons.Clear();
         for (int i = 0; i < cpNumber; i++)
         {
@@ -56,7 +56,7 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
             item.transform.SetParent(LeftScrollViewContent, false);
 
 
-            LeftButton leftButton = (LeftButton) ModuleManager.Instance.componentsSctiptsPoolManager.CreateScripts<LeftButton>("SpellLeftScrollVIewItem");
+            LeftButton leftButton = (LeftButton) ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("SpellLeftScrollVIewItem");
 
             leftButton.Init(item.transform, string.Format("第 {0} 章", i + 1));
             leftButton.AddListener(() =>

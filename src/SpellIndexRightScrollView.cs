@@ -28,7 +28,7 @@ public class SpellIndexRightScrollView : Singleton<SpellIndexRightScrollView>
         // Pooled items from the previous chapter are returned first, so switching chapters reuses
         // objects instead of stacking new buttons under the old ones.
         ModuleManager.Instance.poolManager.CollectObjectByKey("SpellRightScrollViewItem");
-        ModuleManager.Instance.componentsSctiptsPoolManager.CollectObjectByKey("SpellRightScrollViewItem");
+        ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("SpellRightScrollViewItem");
         for (int i = 0; i < itemCount; i++)
         {
             GameObject tempGo =
@@ -40,7 +40,7 @@ public class SpellIndexRightScrollView : Singleton<SpellIndexRightScrollView>
             int itemIndex = i;
             int currnetSpellingLevel = Constants.gameData.spellBreakThroughCount;
             IndexRightButtonCtrl indexRightButtonCtrl =
-                (IndexRightButtonCtrl)ModuleManager.Instance.componentsSctiptsPoolManager
+                (IndexRightButtonCtrl)ModuleManager.Instance.componentsScriptsPoolManager
                     .CreateScripts<IndexRightButtonCtrl>("SpellRightScrollViewItem");
             indexRightButtonCtrl.Init(level, currnetSpellingLevel, tempGo.transform, level.ToString());
             indexRightButtonCtrl.AddListener(() =>

@@ -14,7 +14,7 @@ public class UIMove : MonoBehaviour
     /// <summary>
     /// 自身的transform
     /// </summary>
-    UnityEngine.Transform m_trans;
+    Transform m_trans;
     void Start()
     {
         m_trans = transform;

@@ -98,8 +98,8 @@ public class WanCtrl : Singleton<WanCtrl>
     private void SuccessFinish(string str)
     {
         // Success is only reported once the level window has closed.
-        ModuleManager.Instance.gameDataEvent.Dispatch(EventId.LiteratacyGuidWan);
-        ModuleManager.Instance.gameDataEvent.RemoveEventListener(EventId.LiteratacyGuidWan);
+        ModuleManager.Instance.gameDataEvent.Dispatch(EventId.LiteratacyGuideWan);
+        ModuleManager.Instance.gameDataEvent.RemoveEventListener(EventId.LiteratacyGuideWan);
         ModuleManager.Instance.windowManager.CloseWindow(WindowType.LiteracyWindow);
         LiteratacySuccessWindow LiteratacySuccessWindow = (LiteratacySuccessWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteratacySuccessWindow);
         LiteratacySuccessWindow.Init(list[index],index);

@@ -55,12 +55,12 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
             GameObject gameObject = ModuleManager.Instance.poolManager.CreateObject("InterstingAnserLeftScrollVIewItem", prefabs, content);
             gameObject.SetActive(true);
             gameObject.transform.SetParent(content, false);
-            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("InterstingAnserLeftScrollVIewItem");
+            LeftButton leftButton = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("InterstingAnserLeftScrollVIewItem");
             leftButton.Init(gameObject.transform, string.Format("第 {0} 章", i + 1));
-            leftButton.AddListener(delegate () { SellectButtn(leftButton); });
+            leftButton.AddListener(delegate () { SelectButton(leftButton); });
             leftButtons.Add(leftButton);
         }
-        SellectButtn(leftButtons[0]);
+        SelectButton(leftButtons[0]);
 
     }
 
@@ -68,7 +68,7 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
     /// Selects the chosen chapter and fills the right-hand list. The last chapter holds the
     /// remainder, for example 23 questions give 3.
     /// </summary>
-    private void SellectButtn(LeftButton leftButton)
+    private void SelectButton(LeftButton leftButton)
     {
         for (int i = 0; i < leftButtons.Count; i++)
         {
@@ -106,18 +106,18 @@ public class InterstingAnsewerLeftScrollView : Singleton<InterstingAnsewerLeftSc
     /// </summary>
     private void Dispatch(string str)
     {
-        int certion = Constants.gameData.InterestingQuestionBreakThroughCount % 10;
+        int finishCount = Constants.gameData.InterestingQuestionBreakThroughCount % 10;
         Print.Log(Constants.gameData.InterestingQuestionBreakThroughCount);
         int chapter = 0;
-        if (certion > 0)
+        if (finishCount > 0)
         {
             chapter = Constants.gameData.InterestingQuestionBreakThroughCount / 10 + 1;
         }
-        else if (certion == 0)
+        else if (finishCount == 0)
         {
             chapter = Constants.gameData.InterestingQuestionBreakThroughCount / 10;
         }
         Print.Log("index=" + chapter);
-        SellectButtn(leftButtons[chapter - 1]);
+        SelectButton(leftButtons[chapter - 1]);
     }
 }

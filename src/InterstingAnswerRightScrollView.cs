@@ -36,13 +36,13 @@ public class InterstingAnswerRightScrollView : Singleton<InterstingAnswerRightSc
             // Level numbers are 1-based within the whole quiz, for example chapter index 2 with
             // item 4 gives level 2*10+4+1 = 25.
             int level = index * 10 + i + 1;
-            int levelBreld = Constants.gameData.InterestingQuestionBreakThroughCount;
+            int breakThroughCount = Constants.gameData.InterestingQuestionBreakThroughCount;
             // Copied into a local so each click handler captures its own item number instead of
             // the shared loop variable.
             int itemIndex = i;
 
-            IndexRightButtonCtrl ctrl =(IndexRightButtonCtrl) ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("InterstingRightScrollViewItem");
-            ctrl.Init(level, levelBreld, go.transform, level.ToString());
+            IndexRightButtonCtrl ctrl = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("InterstingRightScrollViewItem");
+            ctrl.Init(level, breakThroughCount, go.transform, level.ToString());
 
             ctrl.AddListener(() =>
             {

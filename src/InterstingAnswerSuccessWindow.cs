@@ -80,7 +80,7 @@ public class InterstingAnswerSuccessWindow : BaseWindow
             // example index 4 with a count of 5; replaying an earlier level pays nothing.
             if (index + 1 == Constants.gameData.InterestingQuestionBreakThroughCount)
             {
-                Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[3].RewardCoins;
+                Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.InterstingAnswer].RewardCoins;
                 Constants.gameData.InterestingQuestionBreakThroughCount++;
             }
             ModuleManager.Instance.iOManager.SaveGameData();
@@ -96,7 +96,7 @@ public class InterstingAnswerSuccessWindow : BaseWindow
     private void UpdateUI()
     {
         Helper.TransformHelper.FindChildByName(transform, "TittleText").GetComponent<Text>().text = string.Format("答对了<color=orange>{0}</color>题", Constants.gameData.InterestingQuestionBreakThroughCount);
-        Helper.TransformHelper.FindChildByName(transform, "CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[3].RewardCoins;
+        Helper.TransformHelper.FindChildByName(transform, "CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.InterstingAnswer].RewardCoins;
         // There is no next question after the last one, so the next button is hidden.
         if(index == Constants.InterestingQuestionList.InterestingQuestion.Count - 1)
         {

@@ -45,11 +45,11 @@ public class InterstingAnswerTipsWindow : BaseWindow
         base.OnRemoveListener();
     }
 
-    public void Init(InterestingQuestion InterestingQuestion)
+    public void Init(InterestingQuestion interestingQuestion)
     {
-        Helper.TransformHelper.FindChildByName(transform, "Why").GetComponent<Text>().text = InterestingQuestion.Why;
-        string[] options = { InterestingQuestion.OptionA, InterestingQuestion.OptionB, InterestingQuestion.OptionC, InterestingQuestion.OptionD };
-        Helper.TransformHelper.FindChildByName(transform, "Answer").GetComponent<Text>().text = options[(int)System.Enum.Parse(typeof(InterstingAnswerEnum), InterestingQuestion.RightAnswer)];
+        Helper.TransformHelper.FindChildByName(transform, "Why").GetComponent<Text>().text = interestingQuestion.Why;
+        string[] options = { interestingQuestion.OptionA, interestingQuestion.OptionB, interestingQuestion.OptionC, interestingQuestion.OptionD };
+        Helper.TransformHelper.FindChildByName(transform, "Answer").GetComponent<Text>().text = options[(int)System.Enum.Parse(typeof(InterstingAnswerEnum), interestingQuestion.RightAnswer)];
     }
 
     protected override void RegisterUIEvent()

@@ -145,7 +145,7 @@ public class InterstingAnswerWindow : BaseWindow
         Helper.TransformHelper.FindChildByName(transform, "JumpText").GetComponent<Text>().text = Constants.gameData.jumps.ToString();
     }
 
-    private void DeletPower()
+    private void DeletePower()
     {
         // Callers pass false to reopen a question without charging energy.
         if (!isDeletePower)
@@ -156,7 +156,7 @@ public class InterstingAnswerWindow : BaseWindow
         // Only checks that some energy is left; the cost taken can push the value below zero.
         if (Constants.gameData.power > 0)
         {
-            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[3].DepletePower;
+            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.InterstingAnswer].DepletePower;
             ModuleManager.Instance.iOManager.SaveGameData();
             ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
         }
@@ -172,7 +172,7 @@ public class InterstingAnswerWindow : BaseWindow
         this.index = index;
         // There is no question after the last one, so the jump button is hidden there.
         Helper.TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < Constants.InterestingQuestionList.InterestingQuestion.Count - 1);
-        DeletPower();
+        DeletePower();
         Helper.TransformHelper.FindChildByName(transform, "Timu").GetComponent<Text>().text = interestingQuestion.Tittle;
         GameObject itemPre = Helper.TransformHelper.FindChildByName(transform, "Item").gameObject;
         Transform itemContentTran = Helper.TransformHelper.FindChildByName(transform, "ItemContent");

@@ -43,14 +43,14 @@ public class LianCtrl : Singleton<LianCtrl>
         GameObject item = TransformHelper.FindChildByName(transform, "item").gameObject;
 
 
-        Transform pareTransform = TransformHelper.FindChildByName(transform, "ParentContainer");
+        Transform parentTransform = TransformHelper.FindChildByName(transform, "ParentContainer");
         // Choices are the current word and the next three; near the list end they wrap round to the
         // start of the list.
         for (int i = 0; i < 4; i++)
         {
             GameObject go = GameObject.Instantiate<GameObject>(item);
 
-            go.transform.SetParent(pareTransform, false);
+            go.transform.SetParent(parentTransform, false);
             go.SetActive(true);
 
             if (index != 0)

@@ -88,12 +88,12 @@ public class LiteracyFailWindow : BaseWindow
             {
                 buttonList[i].onClick.AddListener(() =>
                 {
-                    // A retry costs stamina again through LiteracyWindow.DeletPower, so it needs
+                    // A retry costs stamina again through LiteracyWindow.DeletePower, so it needs
                     // stamina above zero first.
                     if (Constants.gameData.power > 0)
                     {
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(selfType);
-                        ((LiteracyWindow)MonoSingleton<ModuleManager>.Instance.windowManager.GetWindow(WindowType.LiteracyWindow)).DeletPower();
+                        ((LiteracyWindow)MonoSingleton<ModuleManager>.Instance.windowManager.GetWindow(WindowType.LiteracyWindow)).DeletePower();
                     }
                     else
                     {

@@ -68,12 +68,12 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
             go.SetActive(true);
             go.transform.SetParent(parentTran, false);
 
-            LeftButton leftButton = (LeftButton)MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("LiteracyLeftScrollVIewItem");
+            LeftButton leftButton = MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("LiteracyLeftScrollVIewItem");
             leftButton.Init(go.transform, string.Format("第 {0} 章", i + 1));
 
             leftButton.AddListener(() =>
             {
-                SellectButtn(leftButton);
+                SelectButton(leftButton);
             });
             leftButtons.Add(leftButton);
 
@@ -81,11 +81,11 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
 
         // Requires at least one chapter; an empty list leaves leftButtons empty and this index
         // throws.
-        SellectButtn(leftButtons[0]);
+        SelectButton(leftButtons[0]);
     }
 
 
-    void SellectButtn(LeftButton leftButton)
+    void SelectButton(LeftButton leftButton)
     {
         for (int i = 0; i < leftButtons.Count; i++)
         {
@@ -113,7 +113,7 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
                     count = 10;
                 }
 
-                Singleton<LiteracyPracticeRightScrollView>.Instance.Slect(rightScrollView, count, i, list);
+                Singleton<LiteracyPracticeRightScrollView>.Instance.Select(rightScrollView, count, i, list);
             }
             else
             {
@@ -129,38 +129,38 @@ public class LiteracyPracticeLeftScrollView : Singleton<LiteracyPracticeLeftScro
     void Dispatch(string str)
     {
 
-        int type = 1;
+        int level = 1;
         if (Constants.LiteracyPracticeType == (int)LiteracyPracticeType.mingci)
         {
-            type = Constants.gameData.LiteracyType1BreakThroughCount;
+            level = Constants.gameData.LiteracyType1BreakThroughCount;
 
         }
         else if (Constants.LiteracyPracticeType == (int)LiteracyPracticeType.chujia)
         {
-            type = Constants.gameData.LiteracyType2BreakThroughCount;
+            level = Constants.gameData.LiteracyType2BreakThroughCount;
 
         }
         else if (Constants.LiteracyPracticeType == (int)LiteracyPracticeType.xipin)
         {
-            type = Constants.gameData.LiteracyType3BreakThroughCount;
+            level = Constants.gameData.LiteracyType3BreakThroughCount;
         }
 
         //当前位置
-        int num = type % 10;
-        Print.Log(type);
+        int finishCount = level % 10;
+        Print.Log(level);
 
         int index = 0;
-        if (num > 0)
+        if (finishCount > 0)
         {
-            index = type / 10 + 1;
+            index = level / 10 + 1;
 
         }
-        else if (num == 0)
+        else if (finishCount == 0)
         {
-            index = type / 10;
+            index = level / 10;
         }
         Print.Log("index=" + index);
 
-        SellectButtn(leftButtons[index - 1]);
+        SelectButton(leftButtons[index - 1]);
     }
 }

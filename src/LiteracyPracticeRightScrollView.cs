@@ -12,7 +12,7 @@ public class LiteracyPracticeRightScrollView : Singleton<LiteracyPracticeRightSc
     private GameObject itemPre;
     private Transform parentTran;
     List<LiteracyPractice> list;
-    public void Slect(Transform transform, int itemCount, int index, List<LiteracyPractice> list)
+    public void Select(Transform transform, int itemCount, int index, List<LiteracyPractice> list)
     {
         this.itemCount = itemCount;
         this.index = index;
@@ -38,7 +38,7 @@ public class LiteracyPracticeRightScrollView : Singleton<LiteracyPracticeRightSc
             // Copied into a local so each click handler captures its own item number instead of
             // the loop variable.
             int itemIndex = i;
-            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("LiteracyRightScrollViewItem");
+            IndexRightButtonCtrl indexRightButtonCtrl = MonoSingleton<ModuleManager>.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("LiteracyRightScrollViewItem");
             int currentLevel = 1;
             if (Constants.LiteracyPracticeType == (int)LiteracyPracticeType.mingci)
             {

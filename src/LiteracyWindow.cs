@@ -29,7 +29,7 @@ public class LiteracyWindow : BaseWindow
         Helper.TransformHelper.FindChildByName(transform, "TipsBtn").gameObject.SetActive(active);
     }
 
-    public void HeleBtnActive(bool active)
+    public void HelpBtnActive(bool active)
     {
         Helper.TransformHelper.FindChildByName(transform, "HeleBtn").gameObject.SetActive(active);
     }
@@ -139,7 +139,7 @@ public class LiteracyWindow : BaseWindow
                     {
                         // The puzzle is hidden so the prompt is not covered; OpenPintuGO shows it
                         // again only if the current step is 3.
-                        Singleton<WanCtrl>.Instance.PinttyGOActive(false);
+                        Singleton<WanCtrl>.Instance.PintuGOActive(false);
 
                         // Added on every empty-tips click and never removed here, so handlers can
                         // pile up.
@@ -169,13 +169,13 @@ public class LiteracyWindow : BaseWindow
         Singleton<LiteratacyTopButtonManager>.Instance.Init(Helper.TransformHelper.FindChildByName(transform, "TopSellectContainer"));
 
         //扣除体力
-        DeletPower();
+        DeletePower();
 
         MonoSingleton<ModuleManager>.Instance.gameDataEvent.AddEventListener(EventId.gameData, UpdateUI);
         MonoSingleton<ModuleManager>.Instance.gameDataEvent.Dispatch(EventId.gameData);
     }
 
-    public void DeletPower()
+    public void DeletePower()
     {
         if (Constants.gameData.power > 0)
         {
@@ -199,7 +199,7 @@ public class LiteracyWindow : BaseWindow
     {
         if (Singleton<LiteratacyTopButtonManager>.Instance.currentProgress == 3)
         {
-            Singleton<WanCtrl>.Instance.PinttyGOActive(true);
+            Singleton<WanCtrl>.Instance.PintuGOActive(true);
         }
     }
 }

@@ -225,8 +225,8 @@ public class LiteratacySuccessWindow : BaseWindow
                 // Guard for a Next press on the last level; it returns to the index window.
                 if (index + 1 < Constants.literacyPracticeList.Type1.Count)
                 {
-                    LiteracyWindow LiteracyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
-                    LiteracyWindow.Init(index + 1, Constants.literacyPracticeList.Type1);
+                    LiteracyWindow literacyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
+                    literacyWindow.Init(index + 1, Constants.literacyPracticeList.Type1);
                 }
                 else
                 {
@@ -237,8 +237,8 @@ public class LiteratacySuccessWindow : BaseWindow
             {
                 if (index + 1 < Constants.literacyPracticeList.Type2.Count)
                 {
-                    LiteracyWindow LiteracyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
-                    LiteracyWindow.Init(index + 1, Constants.literacyPracticeList.Type2);
+                    LiteracyWindow literacyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
+                    literacyWindow.Init(index + 1, Constants.literacyPracticeList.Type2);
                 }
                 else
                 {
@@ -249,8 +249,8 @@ public class LiteratacySuccessWindow : BaseWindow
             {
                 if (index + 1 < Constants.literacyPracticeList.Type3.Count)
                 {
-                    LiteracyWindow LiteracyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
-                    LiteracyWindow.Init(index + 1, Constants.literacyPracticeList.Type3);
+                    LiteracyWindow literacyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteracyWindow);
+                    literacyWindow.Init(index + 1, Constants.literacyPracticeList.Type3);
                 }
                 else
                 {

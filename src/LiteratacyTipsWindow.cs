@@ -69,7 +69,7 @@ public class LiteratacyTipsWindow : BaseWindow
                     // reactivated on close.
                     if(Singleton<LiteratacyTopButtonManager>.Instance.currentProgress == 3)
                     {
-                        Singleton<WanCtrl>.Instance.PinttyGOActive(true);
+                        Singleton<WanCtrl>.Instance.PintuGOActive(true);
                     }
                     ModuleManager.Instance.windowManager.CloseWindow(selfType);
                 });
@@ -81,7 +81,7 @@ public class LiteratacyTipsWindow : BaseWindow
                     // Same rule as BackBtn; both buttons only dismiss the popup.
                     if (Singleton<LiteratacyTopButtonManager>.Instance.currentProgress == 3)
                     {
-                        Singleton<WanCtrl>.Instance.PinttyGOActive(true);
+                        Singleton<WanCtrl>.Instance.PintuGOActive(true);
                     }
                     ModuleManager.Instance.windowManager.CloseWindow(selfType);
                 });

@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
 {
-    private Transform TopSellectContainer;
+    private Transform topSelectContainer;
     private GameObject go;
     private Transform transform;
     private List<LiteratacyTopButton> listButtons = new List<LiteratacyTopButton>();
@@ -19,7 +19,7 @@ public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
     /// popup act only at 3.
     /// </summary>
     public int currentProgress { get; set; }
-    private LiteracyWindow LiteracyWindow;
+    private LiteracyWindow literacyWindow;
 
     public void Init(Transform transform)
     {
@@ -29,10 +29,10 @@ public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
 
     private void InitUI()
     {
-        this.TopSellectContainer = transform;
+        this.topSelectContainer = transform;
         this.go = transform.FindChildByName("Item").gameObject;
         // The literacy window must already be open, because the tab handlers call into it.
-        this.LiteracyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.GetWindow(WindowType.LiteracyWindow);
+        this.literacyWindow = (LiteracyWindow)ModuleManager.Instance.windowManager.GetWindow(WindowType.LiteracyWindow);
         CreateItem();
     }
 
@@ -46,73 +46,73 @@ public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
         {
             GameObject newGo = Object.Instantiate(go);
             newGo.gameObject.SetActive(true);
-            newGo.transform.SetParent(TopSellectContainer, false);
-            LiteratacyTopButton LiteratacyTopButton = (LiteratacyTopButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LiteratacyTopButton>("LiteracyTopButton");
-            listButtons.Add(LiteratacyTopButton);
+            newGo.transform.SetParent(topSelectContainer, false);
+            LiteratacyTopButton literatacyTopButton = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LiteratacyTopButton>("LiteracyTopButton");
+            listButtons.Add(literatacyTopButton);
             if (i == 0)
             {
                 // The tab labels are the single characters for recognise, write, practise and
                 // play.
-                LiteratacyTopButton.Init(newGo.transform, "认");
+                literatacyTopButton.Init(newGo.transform, "认");
                 newGo.gameObject.name = "Ren";
-                LiteratacyTopButton.AddListener(() =>
+                literatacyTopButton.AddListener(() =>
                 {
                     // Selection runs first so currentProgress is updated before the stage opens.
-                    SellectButton(LiteratacyTopButton);
+                    SelectButton(literatacyTopButton);
                     Singleton<LiteratacyCtrl>.Instance.OpenRen();
 
-                    LiteracyWindow.JumpBtnActive(true);
-                    LiteracyWindow.TipsBtnActive(false);
-                    LiteracyWindow.HeleBtnActive(false);
+                    literacyWindow.JumpBtnActive(true);
+                    literacyWindow.TipsBtnActive(false);
+                    literacyWindow.HelpBtnActive(false);
                 });
             }
             else if (i == 1)
             {
-                LiteratacyTopButton.Init(newGo.transform, "写");
+                literatacyTopButton.Init(newGo.transform, "写");
                 newGo.gameObject.name = "Xie";
-                LiteratacyTopButton.AddListener(() =>
+                literatacyTopButton.AddListener(() =>
                 {
-                    SellectButton(LiteratacyTopButton);
+                    SelectButton(literatacyTopButton);
                     Singleton<LiteratacyCtrl>.Instance.OpenXie();
 
-                    LiteracyWindow.JumpBtnActive(true);
-                    LiteracyWindow.TipsBtnActive(false);
-                    LiteracyWindow.HeleBtnActive(false);
+                    literacyWindow.JumpBtnActive(true);
+                    literacyWindow.TipsBtnActive(false);
+                    literacyWindow.HelpBtnActive(false);
                 });
             }
             else if (i == 2)
             {
-                LiteratacyTopButton.Init(newGo.transform, "练");
+                literatacyTopButton.Init(newGo.transform, "练");
                 newGo.gameObject.name = "Lian";
-                LiteratacyTopButton.AddListener(() =>
+                literatacyTopButton.AddListener(() =>
                 {
-                    SellectButton(LiteratacyTopButton);
+                    SelectButton(literatacyTopButton);
                     Singleton<LiteratacyCtrl>.Instance.OpenLian();
                     
-                    LiteracyWindow.JumpBtnActive(true);
-                    LiteracyWindow.TipsBtnActive(true);
-                    LiteracyWindow.HeleBtnActive(true);
+                    literacyWindow.JumpBtnActive(true);
+                    literacyWindow.TipsBtnActive(true);
+                    literacyWindow.HelpBtnActive(true);
                 });
             }
             else if (i == 3)
             {
-                LiteratacyTopButton.Init(newGo.transform, "玩");
+                literatacyTopButton.Init(newGo.transform, "玩");
                 newGo.gameObject.name = "Wan";
-                LiteratacyTopButton.AddListener(() =>
+                literatacyTopButton.AddListener(() =>
                 {
-                    SellectButton(LiteratacyTopButton);
+                    SelectButton(literatacyTopButton);
                     Singleton<LiteratacyCtrl>.Instance.OpenWan();
 
                     // Skip is hidden at the final stage; finishing the puzzle ends the level.
-                    LiteracyWindow.JumpBtnActive(false);
-                    LiteracyWindow.TipsBtnActive(true);
-                    LiteracyWindow.HeleBtnActive(false);
+                    literacyWindow.JumpBtnActive(false);
+                    literacyWindow.TipsBtnActive(true);
+                    literacyWindow.HelpBtnActive(false);
                 });
             }
         }
 
         // A new window always starts at stage 0, recognition.
-        SellectButton(listButtons[0]);
+        SelectButton(listButtons[0]);
         Singleton<LiteratacyCtrl>.Instance.OpenRen();
     }
 
@@ -123,47 +123,47 @@ public class LiteratacyTopButtonManager : Singleton<LiteratacyTopButtonManager>
     public void NextProgress()
     {
         // Calling this at stage 3 would index 4 in a list of four tabs and throw.
-        SellectButton(listButtons[currentProgress + 1]);
+        SelectButton(listButtons[currentProgress + 1]);
         if (currentProgress == 0)
         {
             Singleton<LiteratacyCtrl>.Instance.OpenRen();
 
-            LiteracyWindow.JumpBtnActive(true);
-            LiteracyWindow.TipsBtnActive(false);
-            LiteracyWindow.HeleBtnActive(false);
+            literacyWindow.JumpBtnActive(true);
+            literacyWindow.TipsBtnActive(false);
+            literacyWindow.HelpBtnActive(false);
         }
         else if (currentProgress == 1)
         {
             Singleton<LiteratacyCtrl>.Instance.OpenXie();
 
-            LiteracyWindow.JumpBtnActive(true);
-            LiteracyWindow.TipsBtnActive(false);
-            LiteracyWindow.HeleBtnActive(false);
+            literacyWindow.JumpBtnActive(true);
+            literacyWindow.TipsBtnActive(false);
+            literacyWindow.HelpBtnActive(false);
         }
         else if (currentProgress == 2)
         {
             Singleton<LiteratacyCtrl>.Instance.OpenLian();
 
-            LiteracyWindow.JumpBtnActive(true);
-            LiteracyWindow.TipsBtnActive(true);
-            LiteracyWindow.HeleBtnActive(true);
+            literacyWindow.JumpBtnActive(true);
+            literacyWindow.TipsBtnActive(true);
+            literacyWindow.HelpBtnActive(true);
         }
         else if (currentProgress == 3)
         {
             Singleton<LiteratacyCtrl>.Instance.OpenWan();
 
-            LiteracyWindow.JumpBtnActive(false);
-            LiteracyWindow.TipsBtnActive(true);
-            LiteracyWindow.HeleBtnActive(false);
+            literacyWindow.JumpBtnActive(false);
+            literacyWindow.TipsBtnActive(true);
+            literacyWindow.HelpBtnActive(false);
         }
     }
 
-    private void SellectButton(LiteratacyTopButton LiteratacyTopButton)
+    private void SelectButton(LiteratacyTopButton literatacyTopButton)
     {
         // Exactly one tab ends up selected, and currentProgress follows it.
         for(int i = 0; i < listButtons.Count;i++)
         {
-            if(listButtons[i] == LiteratacyTopButton)
+            if(listButtons[i] == literatacyTopButton)
             {
                 listButtons[i].Select();
                 currentProgress = i;

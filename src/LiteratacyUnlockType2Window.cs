@@ -90,8 +90,8 @@ public class LiteratacyUnlockType2Window : BaseWindow
 
                         // The type is set before the index window opens, so it lists pack 2.
                         Constants.LiteracyPracticeType = 2;
-                        LiteracyPracticeIndexWindow LiteracyPracticeIndexWindow = (LiteracyPracticeIndexWindow)WindowManager.Instance.OpenWindow(WindowType.LiteracyPracticeIndexWindow);
-                        LiteracyPracticeIndexWindow.Init(Constants.literacyPracticeList.Type2);
+                        LiteracyPracticeIndexWindow literacyPracticeIndexWindow = (LiteracyPracticeIndexWindow)WindowManager.Instance.OpenWindow(WindowType.LiteracyPracticeIndexWindow);
+                        literacyPracticeIndexWindow.Init(Constants.literacyPracticeList.Type2);
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
                     }
                     else
@@ -141,8 +141,8 @@ public class LiteratacyUnlockType2Window : BaseWindow
             ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
 
             Constants.LiteracyPracticeType = 2;
-            LiteracyPracticeIndexWindow LiteracyPracticeIndexWindow = (LiteracyPracticeIndexWindow)WindowManager.Instance.OpenWindow(WindowType.LiteracyPracticeIndexWindow);
-            LiteracyPracticeIndexWindow.Init(Constants.literacyPracticeList.Type2);
+            LiteracyPracticeIndexWindow literacyPracticeIndexWindow = (LiteracyPracticeIndexWindow)WindowManager.Instance.OpenWindow(WindowType.LiteracyPracticeIndexWindow);
+            literacyPracticeIndexWindow.Init(Constants.literacyPracticeList.Type2);
             ModuleManager.Instance.windowManager.CloseWindow(selfType);
 
         }

@@ -13,10 +13,10 @@ public class RenCtrl : Singleton<RenCtrl>
     private int index;
     private List<LiteracyPractice> list;
     /// <summary>
-    /// wait is the gap between syllable clips; wati is the delay before auto-advancing.
+    /// wait is the gap between syllable clips; waitNext is the delay before auto-advancing.
     /// </summary>
     private WaitForSeconds wait = new WaitForSeconds(1);
-    private WaitForSeconds wati = new WaitForSeconds(3);
+    private WaitForSeconds waitNext = new WaitForSeconds(3);
 
 
     public void Init(Transform transform,int index,List<LiteracyPractice> list)
@@ -104,7 +104,7 @@ public class RenCtrl : Singleton<RenCtrl>
     /// </summary>
     private IEnumerator GotoNext()
     {
-        yield return wati;
+        yield return waitNext;
         if(Singleton<LiteratacyTopButtonManager>.Instance.currentProgress == 0)
         {
             Singleton<LiteratacyTopButtonManager>.Instance.NextProgress();

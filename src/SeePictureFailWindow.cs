@@ -88,12 +88,12 @@ public class SeePictureFailWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     // A retry needs at least one power; the running SeePictureWindow is reused and
-                    // DeletPower is called on it instead of opening a new round window.
+                    // DeletePower is called on it instead of opening a new round window.
                     if (Constants.gameData.power > 0)
                     {
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(selfType);
                         ((SeePictureWindow)MonoSingleton<ModuleManager>.Instance.windowManager.GetWindow(WindowType.SeePictureWindow))
-                                .DeletPower();
+                                .DeletePower();
                     }
                     else
                     {

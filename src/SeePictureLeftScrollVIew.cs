@@ -31,7 +31,7 @@ public class SeePictureLeftScrollVIew : Singleton<SeePictureLeftScrollVIew>
 
     private void UpdateUI()
     {
-        GameObject Item = transform.FindChildByName("Item").gameObject;
+        GameObject item = transform.FindChildByName("Item").gameObject;
         Transform leftScrollViewContent = transform.FindChildByName("LeftScrollViewContent");
         int leftItemCount = 0;
         // Chapters hold 10 levels, rounded up: 25 levels give 3 chapters, 30 give 3.
@@ -50,21 +50,21 @@ public class SeePictureLeftScrollVIew : Singleton<SeePictureLeftScrollVIew>
         leftButtons.Clear();
         for (int i = 0; i < leftItemCount; i++)
         {
-            GameObject leftItemGO = ModuleManager.Instance.poolManager.CreateObject("PictureLeftScrollVIewItem", Item, leftScrollViewContent);
+            GameObject leftItemGO = ModuleManager.Instance.poolManager.CreateObject("PictureLeftScrollVIewItem", item, leftScrollViewContent);
             leftItemGO.SetActive(true);
             leftItemGO.transform.SetParent(leftScrollViewContent,false);
-            LeftButton leftButton = (LeftButton)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("PictureLeftScrollVIewItem");
+            LeftButton leftButton = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("PictureLeftScrollVIewItem");
             leftButton.Init(leftItemGO.transform, string.Format("第 {0} 章",(i + 1)));
             leftButton.AddListener(()=> {
-                SellectButtn(leftButton);
+                SelectButton(leftButton);
             });
             leftButtons.Add(leftButton);
         }
         // Needs at least one level; an empty list leaves no button to select.
-        SellectButtn(leftButtons[0]);
+        SelectButton(leftButtons[0]);
     }
 
-    private void SellectButtn(LeftButton leftButton)
+    private void SelectButton(LeftButton leftButton)
     {
         for (int i = 0; i < leftButtons.Count; i++)
         {
@@ -89,7 +89,7 @@ public class SeePictureLeftScrollVIew : Singleton<SeePictureLeftScrollVIew>
                 {
                     itemCount = 10;
                 }
-                SeePictureRightScrollView.Instance.Slect(rightScrollView, itemCount, i, list);
+                SeePictureRightScrollView.Instance.Select(rightScrollView, itemCount, i, list);
 
             }
             else
@@ -120,19 +120,19 @@ public class SeePictureLeftScrollVIew : Singleton<SeePictureLeftScrollVIew>
         {
             level = Constants.gameData.SeePictureType3BreakThroughCount;
         }
-        int yu = level % 10;
+        int finishCount = level % 10;
         Print.Log(level);
         int index = 0;
-        if (yu > 0)
+        if (finishCount > 0)
         {
             index = level / 10 + 1;
         }
-        else if (yu == 0)
+        else if (finishCount == 0)
         {
             index = level / 10;
         }
         Print.Log("index=" + index); 
         // A progress count of 0 yields index 0 and so no valid button.
-        SellectButtn(leftButtons[index -1]);
+        SelectButton(leftButtons[index -1]);
     }
 }

@@ -3,7 +3,7 @@ using Helper;
 using UnityEngine;
 
 /// <summary>
-/// Shared level grid for the selected chapter; every Slect rebuilds it.
+/// Shared level grid for the selected chapter; every Select rebuilds it.
 /// </summary>
 public class SeePictureRightScrollView : Singleton<SeePictureRightScrollView>
 {
@@ -12,7 +12,7 @@ public class SeePictureRightScrollView : Singleton<SeePictureRightScrollView>
     private GameObject itemPre;
     private Transform parentTran;
     private List<SeePicture> list;
-    public void Slect( Transform transform, int itemCount, int index, List<SeePicture> list)
+    public void Select( Transform transform, int itemCount, int index, List<SeePicture> list)
     {
         this.itemCount = itemCount;
         this.index = index;
@@ -36,7 +36,7 @@ public class SeePictureRightScrollView : Singleton<SeePictureRightScrollView>
             // Copied into a local so each click handler keeps its own slot, not the loop
             // variable's last value.
             int itemIndex = i;
-            IndexRightButtonCtrl indexRightButtonCtrl = (IndexRightButtonCtrl)ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("PictureRightScrollViewItem");
+            IndexRightButtonCtrl indexRightButtonCtrl = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<IndexRightButtonCtrl>("PictureRightScrollViewItem");
             int breakThroughCount = 1;
             if (Constants.SeePictureType == 1)
             {

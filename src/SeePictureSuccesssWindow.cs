@@ -89,7 +89,7 @@ public class SeePictureSuccesssWindow : BaseWindow
                 }
                 if (index + 1 == Constants.gameData.SeePictureType1BreakThroughCount)
                 {
-                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins;
+                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.SeePicture].RewardCoins;
                     Constants.gameData.SeePictureType1BreakThroughCount++;
                 }
                 
@@ -105,7 +105,7 @@ public class SeePictureSuccesssWindow : BaseWindow
                 }
                 if (index + 1 == Constants.gameData.SeePictureType2BreakThroughCount)
                 {
-                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins;
+                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.SeePicture].RewardCoins;
                     Constants.gameData.SeePictureType2BreakThroughCount++;
                 }
                 
@@ -121,7 +121,7 @@ public class SeePictureSuccesssWindow : BaseWindow
                 }
                 if (index + 1 == Constants.gameData.SeePictureType3BreakThroughCount)
                 {
-                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins;
+                    Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.SeePicture].RewardCoins;
                     Constants.gameData.SeePictureType3BreakThroughCount++;
                 }
                 
@@ -138,8 +138,8 @@ public class SeePictureSuccesssWindow : BaseWindow
 
     void UpdateUI()
     {
-        // The displayed reward is breakthrough entry 1, the amount that Save pays.
-        transform.FindChildByName("CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[1].RewardCoins.ToString();
+        // The displayed reward is the see-picture breakthrough entry, the amount that Save pays.
+        transform.FindChildByName("CoinText").GetComponent<Text>().text = "+ " + Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.SeePicture].RewardCoins.ToString();
         int levelCount = seePicture.Type == 1 ? Constants.seePicturesList.Type1.Count
                        : seePicture.Type == 2 ? Constants.seePicturesList.Type2.Count
                        : Constants.seePicturesList.Type3.Count;
@@ -163,13 +163,13 @@ public class SeePictureSuccesssWindow : BaseWindow
         {
             GameObject item = transform.FindChildByName("Item").gameObject;
             Transform content = transform.FindChildByName("Content");
-            foreach (var item1 in strText)
+            foreach (var character in strText)
             {
                 GameObject go = Instantiate(item);
                 go.SetActive(true);
                 go.transform.SetParent(content, false);
                 go.transform.FindChildByName("ContentText")
-                    .GetComponent<Text>().text = item1.ToString();
+                    .GetComponent<Text>().text = character.ToString();
             }
         }
         

@@ -70,13 +70,13 @@ public class SeePictureTipsWindow : BaseWindow
         {
             GameObject item = transform.FindChildByName("Item").gameObject;
             Transform content = transform.FindChildByName("Content");
-            foreach (var item1 in strText)
+            foreach (var character in strText)
             {
                 GameObject go = Instantiate(item);
                 go.SetActive(true);
                 go.transform.SetParent(content, false);
                 go.transform.FindChildByName("ContentText")
-                    .GetComponent<Text>().text = item1.ToString();
+                    .GetComponent<Text>().text = character.ToString();
             }
         }
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One picture-guessing level: shows the image, four answer buttons, and hint/skip items; each
-/// opening charges stamina through DeletPower.
+/// opening charges stamina through DeletePower.
 /// </summary>
 public class SeePictureWindow : BaseWindow
 {
@@ -262,14 +262,14 @@ public class SeePictureWindow : BaseWindow
     }
 
     /// <summary>
-    /// Charges the stamina cost of entry 1 of the breakthrough list; the check only requires power
+    /// Charges the see-picture stamina cost of the breakthrough list; the check only requires power
     /// above zero, so power can end up below zero when the cost is greater.
     /// </summary>
-    public void DeletPower()
+    public void DeletePower()
     {
         if (Constants.gameData.power > 0)
         {
-            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[1].DepletePower;
+            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.SeePicture].DepletePower;
 
             ModuleManager.Instance.iOManager.SaveGameData();
             ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
@@ -288,6 +288,6 @@ public class SeePictureWindow : BaseWindow
         // There is no level after the last one, so the jump button is hidden there.
         TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < list.Count - 1);
         InitAnswerText();
-        DeletPower();
+        DeletePower();
     }
 }

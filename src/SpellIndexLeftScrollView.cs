@@ -28,50 +28,49 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
     void UpdateUI()
     {
         GameObject itemModel = TransformHelper.FindChildByName(transform, "Item").gameObject;
-        Transform LeftScrollViewContent = TransformHelper.FindChildByName(transform, "LeftScrollViewContent");
+        Transform leftScrollViewContent = TransformHelper.FindChildByName(transform, "LeftScrollViewContent");
 
         Print.Log(Constants.StrongestSpelList.StrongestSpelling.Count);
 
 
-        int cpNumber = 0;
+        int chapterCount = 0;
         // Rounds the chapter count up: 25 levels give 3 chapters, 30 give 3.
         if (Constants.StrongestSpelList.StrongestSpelling.Count % 10 == 0)
         {
-            cpNumber = Constants.StrongestSpelList.StrongestSpelling.Count / 10;
+            chapterCount = Constants.StrongestSpelList.StrongestSpelling.Count / 10;
         }
         else
         {
-            cpNumber = Constants.StrongestSpelList.StrongestSpelling.Count / 10 + 1;
+            chapterCount = Constants.StrongestSpelList.StrongestSpelling.Count / 10 + 1;
         }
         // Returns pooled items and scripts before rebuilding so entries from an earlier Init are
         // not duplicated.
         ModuleManager.Instance.poolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
         ModuleManager.Instance.componentsScriptsPoolManager.CollectObjectByKey("SpellLeftScrollVIewItem");
         leftButtons.Clear();
-        for (int i = 0; i < cpNumber; i++)
+        for (int i = 0; i < chapterCount; i++)
         {
-            StrongestSpelling spellStrongestSpelling = Constants.StrongestSpelList.StrongestSpelling[i];
-            GameObject item = ModuleManager.Instance.poolManager.CreateObject("SpellLeftScrollVIewItem", itemModel, LeftScrollViewContent);
+            GameObject item = ModuleManager.Instance.poolManager.CreateObject("SpellLeftScrollVIewItem", itemModel, leftScrollViewContent);
             item.SetActive(true);
-            item.transform.SetParent(LeftScrollViewContent, false);
+            item.transform.SetParent(leftScrollViewContent, false);
 
 
-            LeftButton leftButton = (LeftButton) ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("SpellLeftScrollVIewItem");
+            LeftButton leftButton = ModuleManager.Instance.componentsScriptsPoolManager.CreateScripts<LeftButton>("SpellLeftScrollVIewItem");
 
             leftButton.Init(item.transform, string.Format("第 {0} 章", i + 1));
             leftButton.AddListener(() =>
             {
-                SellectButtn(leftButton);
+                SelectButton(leftButton);
             });
             leftButtons.Add(leftButton);
 
         }
         // Selects chapter 1 by default; an empty level list leaves no button and this index
         // throws.
-        SellectButtn(leftButtons[0]);
+        SelectButton(leftButtons[0]);
     }
 
-    void SellectButtn(LeftButton leftButton)
+    void SelectButton(LeftButton leftButton)
     {
         for (int i = 0; i < leftButtons.Count; i++)
         {
@@ -123,6 +122,6 @@ public class SpellIndexLeftScrollView : Singleton<SpellIndexLeftScrollView>
         Print.Log("index=" + index);
         // With 0 levels passed index is 0 and leftButtons[-1] throws, and a count past the last
         // chapter is out of range as well.
-        SellectButtn(leftButtons[index - 1]);
+        SelectButton(leftButtons[index - 1]);
     }
 }

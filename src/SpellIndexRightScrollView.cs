@@ -38,11 +38,11 @@ public class SpellIndexRightScrollView : Singleton<SpellIndexRightScrollView>
             // Copied per iteration so each click handler captures its own slot rather than the
             // shared loop variable.
             int itemIndex = i;
-            int currnetSpellingLevel = Constants.gameData.spellBreakThroughCount;
+            int currentSpellingLevel = Constants.gameData.spellBreakThroughCount;
             IndexRightButtonCtrl indexRightButtonCtrl =
-                (IndexRightButtonCtrl)ModuleManager.Instance.componentsScriptsPoolManager
+                ModuleManager.Instance.componentsScriptsPoolManager
                     .CreateScripts<IndexRightButtonCtrl>("SpellRightScrollViewItem");
-            indexRightButtonCtrl.Init(level, currnetSpellingLevel, tempGo.transform, level.ToString());
+            indexRightButtonCtrl.Init(level, currentSpellingLevel, tempGo.transform, level.ToString());
             indexRightButtonCtrl.AddListener(() =>
             {
                 // Entering a level needs at least one unit of energy; otherwise the shortage

@@ -8,16 +8,16 @@ using UnityEngine;
 public class SpellRules : Singleton<SpellRules>
 {
     private Transform transform;
-    private StrongestSpelling currentStrongSplling;
+    private StrongestSpelling currentStrongSpelling;
     /// <summary>
     /// Distance unit for the placement checks: 1 * scale means 90 world units and 0.5 * scale means
     /// 45.
     /// </summary>
     private int scale = 90;
-    public void Init(Transform transform, StrongestSpelling currentStrongSplling)
+    public void Init(Transform transform, StrongestSpelling currentStrongSpelling)
     {
         this.transform = transform;
-        this.currentStrongSplling = currentStrongSplling;
+        this.currentStrongSpelling = currentStrongSpelling;
     }
 
     /// <summary>
@@ -26,18 +26,18 @@ public class SpellRules : Singleton<SpellRules>
     /// </summary>
     public bool IsRight()
     {
-        Vector3 point1 = TransformHelper.FindChildByName(transform, currentStrongSplling.Pic1).position;
-        Vector3 point2 = TransformHelper.FindChildByName(transform, currentStrongSplling.Pic2).position;
+        Vector3 point1 = TransformHelper.FindChildByName(transform, currentStrongSpelling.Pic1).position;
+        Vector3 point2 = TransformHelper.FindChildByName(transform, currentStrongSpelling.Pic2).position;
 
         // A two-piece character has no Pic3 child, so point3 stays at the origin. Only rules that
         // ignore point3 are valid for such characters.
         Vector3 point3 = Vector3.zero;
-        if (TransformHelper.FindChildByName(transform, currentStrongSplling.Pic3) != null)
+        if (TransformHelper.FindChildByName(transform, currentStrongSpelling.Pic3) != null)
         {
-            point3 = TransformHelper.FindChildByName(transform, currentStrongSplling.Pic3).position;
+            point3 = TransformHelper.FindChildByName(transform, currentStrongSpelling.Pic3).position;
         }
 
-        string structure = currentStrongSplling.structure;
+        string structure = currentStrongSpelling.structure;
         switch (structure)
         {
             case "UpDown":
@@ -99,7 +99,7 @@ public class SpellRules : Singleton<SpellRules>
             // Characters whose layout fits no named structure get their own rule, keyed by the
             // answer character.
             case "Other":
-                switch (currentStrongSplling.Answer)
+                switch (currentStrongSpelling.Answer)
                 {
                     case "巾":
                     case "历":

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class SpellSuccessWindow : BaseWindow
 {
-    private StrongestSpelling currentStrongSplling;
+    private StrongestSpelling currentStrongSpelling;
     private int index;
 
     public SpellSuccessWindow()
@@ -56,9 +56,9 @@ public class SpellSuccessWindow : BaseWindow
     /// <summary>
     /// UpdateUI runs before Save, so the title shows the count as it was before this win raises it.
     /// </summary>
-    public void Init(StrongestSpelling currentStrongSplling, int index)
+    public void Init(StrongestSpelling currentStrongSpelling, int index)
     {
-        this.currentStrongSplling = currentStrongSplling;
+        this.currentStrongSpelling = currentStrongSpelling;
         this.index = index;
         UpdateUI();
         Save();
@@ -81,7 +81,7 @@ public class SpellSuccessWindow : BaseWindow
             // changes nothing.
             if (index + 1 == Constants.gameData.spellBreakThroughCount)
             {
-                Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[0].RewardCoins;
+                Constants.gameData.coin += Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.Spell].RewardCoins;
                 Constants.gameData.spellBreakThroughCount++;
             }
 
@@ -99,13 +99,13 @@ public class SpellSuccessWindow : BaseWindow
     {
         TransformHelper.FindChildByName(transform, "Tittle").GetComponent<Text>().text =
             $"你已经掌握了{Constants.gameData.spellBreakThroughCount}个汉字";
-        TransformHelper.FindChildByName(transform, "ConteText").GetComponent<Text>().text = currentStrongSplling.Answer;
+        TransformHelper.FindChildByName(transform, "ConteText").GetComponent<Text>().text = currentStrongSpelling.Answer;
         TransformHelper.FindChildByName(transform, "PhraseText").GetComponent<Text>().text =
-            currentStrongSplling.Phrase;
+            currentStrongSpelling.Phrase;
         // The amount shown is always the first break-through reward entry, the same value Save
         // adds.
         TransformHelper.FindChildByName(transform, "CoinText").GetComponent<Text>().text =
-            "+ " + Constants.GameBreakthroughList.GameBreakthrough[0].RewardCoins;
+            "+ " + Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.Spell].RewardCoins;
         // No next button on the final level.
         if (index == Constants.StrongestSpelList.StrongestSpelling.Count - 1)
         {

@@ -27,13 +27,13 @@ public class SpellWindow : BaseWindow
     /// <summary>
     /// 拼字结构体
     /// </summary>
-    private StrongestSpelling currentStrongSplling;
+    private StrongestSpelling currentStrongSpelling;
     /// <summary>
     /// Zero-based level index into StrongestSpelling; the player sees index + 1.
     /// </summary>
     private int index;
     /// <summary>
-    /// Set by Init; while false, DeletPower returns without charging power.
+    /// Set by Init; while false, DeletePower returns without charging power.
     /// </summary>
     private bool isDeletePower;
     public SpellWindow() : base()
@@ -101,7 +101,7 @@ public class SpellWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     //玩家操作是否正确
-                    Singleton<SpellRules>.Instance.Init(transform, currentStrongSplling);
+                    Singleton<SpellRules>.Instance.Init(transform, currentStrongSpelling);
                     // SpellRules has just been given this window's transform and current spelling,
                     // so it judges the parts as they lie at this press.
                     if (Singleton<SpellRules>.Instance.IsRight())
@@ -110,14 +110,14 @@ public class SpellWindow : BaseWindow
                         // result windows get the level and the spelling, but in opposite argument
                         // order.
                         SpellSuccessWindow spellSuccess = (SpellSuccessWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.SpellSuccessWindow);
-                        spellSuccess.Init(currentStrongSplling, index);
+                        spellSuccess.Init(currentStrongSpelling, index);
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
 
                     }
                     else
                     {
                         SpellFailWindow spellFail = (SpellFailWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.SpellFailWindow);
-                        spellFail.Init(index, currentStrongSplling);
+                        spellFail.Init(index, currentStrongSpelling);
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
                     }
                 });
@@ -140,7 +140,7 @@ public class SpellWindow : BaseWindow
                         ModuleManager.Instance.iOManager.SaveGameData();
                         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
                         SpellTipsWindow tipsWindow = (SpellTipsWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.SpellTipsWindow);
-                        tipsWindow.Init(currentStrongSplling);
+                        tipsWindow.Init(currentStrongSpelling);
                         // Keeps the spell guide advancing while the guide is unfinished.
                         if (!Constants.guide.spell)
                         {
@@ -201,7 +201,7 @@ public class SpellWindow : BaseWindow
         Helper.TransformHelper.FindChildByName(transform, "TipsText").GetComponent<Text>().text = Constants.gameData.tips.ToString();
         Helper.TransformHelper.FindChildByName(transform, "JumpText").GetComponent<Text>().text = Constants.gameData.jumps.ToString();
     }
-    private void DeletPower()
+    private void DeletePower()
     {
         // Returns early when the caller opened the level without cost.
         if (!isDeletePower)
@@ -211,9 +211,8 @@ public class SpellWindow : BaseWindow
         //闯关后扣取体力
         if (Constants.gameData.power > 0)
         {
-            // The cost is always the DepletePower of the first GameBreakthrough entry, whatever
-            // the level.
-            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[0].DepletePower;
+            // The cost is the spelling entry's DepletePower, whatever the level.
+            Constants.gameData.power -= Constants.GameBreakthroughList.GameBreakthrough[(int)CrossType.Spell].DepletePower;
             ModuleManager.Instance.iOManager.SaveGameData();
             ModuleManager.Instance.gameDataEvent.Dispatch(EventId.gameData);
         }
@@ -222,16 +221,16 @@ public class SpellWindow : BaseWindow
     {
         this.isDeletePower = isDeletePower;
         // index must be a valid position in StrongestSpelling.
-        currentStrongSplling = Constants.StrongestSpelList.StrongestSpelling[index];
+        currentStrongSpelling = Constants.StrongestSpelList.StrongestSpelling[index];
         this.index = index;
         // There is no level after the last one, so the jump button is hidden there.
         Helper.TransformHelper.FindChildByName(transform, "JumpBtn").gameObject.SetActive(index < Constants.StrongestSpelList.StrongestSpelling.Count - 1);
         // Power is charged before the parts are built, each time Init runs.
-        DeletPower();
-        Print.Log(currentStrongSplling.Answer);
+        DeletePower();
+        Print.Log(currentStrongSpelling.Answer);
         // Two parts when Pic3 is null or empty, otherwise three.
         int count = 2;
-        if (string.IsNullOrEmpty(currentStrongSplling.Pic3))
+        if (string.IsNullOrEmpty(currentStrongSpelling.Pic3))
         {
             count = 2;
         }
@@ -257,27 +256,27 @@ public class SpellWindow : BaseWindow
             }
             if (i == 0)
             {
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSplling.Pic1);
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSpelling.Pic1);
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().SetNativeSize();
                 // Set after SetNativeSize, so each part shows at 60% of its sprite's size.
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").localScale = new Vector3(0.6f, 0.6f, 0.6f);
                 // The rename must come last: after it, FindChildByName no longer finds "itemImage"
                 // under this part.
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSplling.Pic1;
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSpelling.Pic1;
             }
             else if (i == 1)
             {
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSplling.Pic2);
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSpelling.Pic2);
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().SetNativeSize();
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").localScale = new Vector3(0.6f, 0.6f, 0.6f);
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSplling.Pic2;
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSpelling.Pic2;
             }
             else
             {
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSplling.Pic3);
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().sprite = MonoSingleton<ResManager>.Instance.LoadImage(currentStrongSpelling.Pic3);
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").GetComponent<Image>().SetNativeSize();
                 Helper.TransformHelper.FindChildByName(g.transform, "itemImage").localScale = new Vector3(0.6f, 0.6f, 0.6f);
-                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSplling.Pic3;
+                Helper.TransformHelper.FindChildByName(g.transform, "itemImage").name = currentStrongSpelling.Pic3;
             }
         }
         // The first-time guide is attached only while guide.spell is false.

@@ -49,7 +49,7 @@ public class WanCtrl : Singleton<WanCtrl>
             pintuGo.transform.localPosition = new Vector3(0, -100, 0);
 
         }
-        PinttyGOActive(true);
+        PintuGOActive(true);
     }
 
     public void Close()
@@ -57,12 +57,12 @@ public class WanCtrl : Singleton<WanCtrl>
         transform.gameObject.SetActive(false);
         if (pintuGo != null)
         {
-            PinttyGOActive(false);
+            PintuGOActive(false);
 
         }
     }
 
-    public void PinttyGOActive(bool active)
+    public void PintuGOActive(bool active)
     {
         if (pintuGo != null)
         {
@@ -77,7 +77,7 @@ public class WanCtrl : Singleton<WanCtrl>
         raycaster.enabled = true;
     }
 
-    public void Update(float delataTime)
+    public void Update(float deltaTime)
     {
         if (Singleton<LiteratacyTopButtonManager>.Instance.currentProgress != 3) return;
         // Before the puzzle is first opened, pintuGo is null, so this line throws.
@@ -101,7 +101,7 @@ public class WanCtrl : Singleton<WanCtrl>
         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.LiteratacyGuideWan);
         ModuleManager.Instance.gameDataEvent.RemoveEventListener(EventId.LiteratacyGuideWan);
         ModuleManager.Instance.windowManager.CloseWindow(WindowType.LiteracyWindow);
-        LiteratacySuccessWindow LiteratacySuccessWindow = (LiteratacySuccessWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteratacySuccessWindow);
-        LiteratacySuccessWindow.Init(list[index],index);
+        LiteratacySuccessWindow literatacySuccessWindow = (LiteratacySuccessWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.LiteratacySuccessWindow);
+        literatacySuccessWindow.Init(list[index],index);
     }
 }

@@ -3,8 +3,8 @@
 /// </summary>
 public static class AdEventId
 {
-    public const string RewardSucccess = "RewardSucccess";
+    public const string RewardSuccess = "RewardSuccess";
     public const string RewardFail = "RewardFail";
-    public const string InterstialSuccess = "InterstialSuccess";
-    public const string InterstitalFail = "InterstitalFail";
+    public const string InterstitialSuccess = "InterstitialSuccess";
+    public const string InterstitialFail = "InterstitialFail";
 }

@@ -16,8 +16,8 @@ public class AdvManager : MonoSingleton<AdvManager>
         {
             JsonData jd = JsonMapper.ToObject(content);
             string adSign = jd["data"]["adSign"].ToString();
-            string Status = jd["data"]["status"].ToString();
-            if(adSign == "0" && Status == "0")
+            string status = jd["data"]["status"].ToString();
+            if(adSign == "0" && status == "0")
             {
                 isOpenAdv = true;
                 MonoSingleton<EventManager>.Instance.AddEvent(() =>
@@ -65,15 +65,15 @@ public class AdvManager : MonoSingleton<AdvManager>
         });
 
 
-        MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.InterstialSuccess);
-        MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.InterstialSuccess, (value) =>
+        MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.InterstitialSuccess);
+        MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.InterstitialSuccess, (value) =>
         {
             MonoSingleton<ModuleManager>.Instance.interstialTimerMgr.ResetTimer();
             LoadInters();
         });
 
-        MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.InterstitalFail);
-        MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.InterstitalFail, (value) =>
+        MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.InterstitialFail);
+        MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.InterstitialFail, (value) =>
         {
             LoadInters();
         });
@@ -138,7 +138,7 @@ public class AdvManager : MonoSingleton<AdvManager>
         baseAdv.ShowVideo();
     }
 
-    public void LoadNavite()
+    public void LoadNative()
     {
         if (baseAdv == null)
             return;

@@ -67,8 +67,8 @@ public class CoinNotEnoughWindow : BaseWindow
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
                     // Replace any earlier reward handler, so one video grants only a single
                     // reward.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         // Close this window before opening RewardWindow. The reward amount comes
                         // from the save's watchVideoRewardCoin.

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class DailyTaskRewardWindow : BaseWindow
 {
-    private PropReward propReard;
+    private PropReward propReward;
     private DailyTask dailyTask;
 
     public DailyTaskRewardWindow()
@@ -27,7 +27,7 @@ public class DailyTaskRewardWindow : BaseWindow
     /// </summary>
     public void Init(PropReward propReward, DailyTask dailyTask)
     {
-        propReard = propReward;
+        this.propReward = propReward;
         this.dailyTask = dailyTask;
         if (propReward.coinCount != 0)
         {
@@ -94,8 +94,8 @@ public class DailyTaskRewardWindow : BaseWindow
                     dictionary.Add("task_event_click", dailyTask.Content);
                     dictionary.Add("task_element_button", "Right");
                     ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
-                    Constants.gameData.coin += propReard.coinCount;
-                    Constants.gameData.power += propReard.powerCount;
+                    Constants.gameData.coin += propReward.coinCount;
+                    Constants.gameData.power += propReward.powerCount;
                     // Energy may go above the maximum; the regeneration timer is just stopped once
                     // the cap is reached.
                     if (Constants.gameData.power >= Constants.maxPower)
@@ -116,8 +116,8 @@ public class DailyTaskRewardWindow : BaseWindow
                     dictionary.Add("task_event_click", dailyTask.Content);
                     dictionary.Add("task_element_button", "Right");
                     ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
-                    Constants.gameData.coin += propReard.coinCount;
-                    Constants.gameData.power += propReard.powerCount;
+                    Constants.gameData.coin += propReward.coinCount;
+                    Constants.gameData.power += propReward.powerCount;
                     if (Constants.gameData.power >= Constants.maxPower)
                     {
                         ModuleManager.Instance.powerTimer.StopTime();
@@ -135,16 +135,16 @@ public class DailyTaskRewardWindow : BaseWindow
                     ModuleManager.Instance.advManager.ShowVideo();
                     // Drops an earlier reward-success handler so a single video credits the
                     // doubled reward once.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         Dictionary<string, string> dictionary = new Dictionary<string, string>();
                         dictionary.Add("task_event_click", dailyTask.Content);
                         dictionary.Add("task_element_button", "Double");
                         ModuleManager.Instance.uploadEventManager.UploadEvent("task_receive_click", dictionary);
                         // Doubled claim: a task worth 30 coins and 2 energy grants 60 and 4.
-                        Constants.gameData.coin += propReard.coinCount * 2;
-                        Constants.gameData.power += propReard.powerCount * 2;
+                        Constants.gameData.coin += propReward.coinCount * 2;
+                        Constants.gameData.power += propReward.powerCount * 2;
                         if (Constants.gameData.power >= Constants.maxPower)
                         {
                             ModuleManager.Instance.powerTimer.StopTime();

@@ -127,8 +127,7 @@ public class GameDataIndexWindow : BaseWindow
             var secs = ModuleManager.Instance.powerTimer.leftTime;
             var min = secs / 60;
             var sec = secs % 60;
-            string leftTime = string.Format("{0:D2}:{1:D2}", min, sec);
-            PowerTime.text = leftTime;
+            PowerTime.text = string.Format("{0:D2}:{1:D2}", min, sec);
 
         }
         else

@@ -14,7 +14,7 @@ using UnityEngine.UI;
 /// </summary>
 public class IndexGuideWindow : BaseWindow
 {
-    private Button mogu;
+    private Button spellButton;
     private Button[] buttons;
     public IndexGuideWindow() : base()
     {
@@ -78,7 +78,7 @@ public class IndexGuideWindow : BaseWindow
         {
             if (buttons[i].name == "Spell")
             {
-                mogu = buttons[i];
+                spellButton = buttons[i];
                 buttons[i].enabled = true;
                 buttons[i].onClick.AddListener(OnClick);
                
@@ -100,6 +100,6 @@ public class IndexGuideWindow : BaseWindow
         Constants.guide.index = true;
         ModuleManager.Instance.guideManager.WriteGuide();
         ModuleManager.Instance.windowManager.CloseWindow(WindowType.IndexGuideWindow);
-        mogu.onClick.RemoveListener(OnClick);
+        spellButton.onClick.RemoveListener(OnClick);
     }
 }

@@ -20,28 +20,28 @@ public class IndexRightButtonCtrl : ComponentScript
     /// Lookups run only while a field is still null, so a pooled instance reused for another level
     /// keeps its cached components.
     /// </summary>
-    private void initUI(Transform transfrom)
+    private void initUI(Transform transform)
     {
         if (text == null)
         {
-            text = TransformHelper.FindChildByName(transfrom, "Text").GetComponent<Text>();
+            text = TransformHelper.FindChildByName(transform, "Text").GetComponent<Text>();
         }
 
         if (image == null)
         {
-            image = transfrom.GetComponent<Image>();
+            image = transform.GetComponent<Image>();
         }
 
         if (button == null)
         {
-            button = transfrom.GetComponent<Button>();
+            button = transform.GetComponent<Button>();
         }
     }
 
-    public void Init(int level, int spellBreakThroughCount, Transform transfrom, string textStr)
+    public void Init(int level, int spellBreakThroughCount, Transform transform, string textStr)
     {
         this.level = level;
-        initUI(transfrom);
+        initUI(transform);
         text.text = textStr;
         // Levels below the count are cleared, the level equal to it is the current one, and higher
         // levels are locked and not clickable. With a count of 5, level 4 is unlocked, level 5 is

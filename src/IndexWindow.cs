@@ -235,10 +235,9 @@ public class IndexWindow : BaseWindow
         int leftLiveTime = ModuleManager.Instance.powerTimer.leftTime;
         if (Constants.gameData.power < Constants.maxPower)
         {
-            int f1 = leftLiveTime / 60;
-            int f2 = leftLiveTime % 60;
-            string str = string.Format("{0:D2}:{1:D2}", f1, f2);
-            PowerTime.text = str;
+            int min = leftLiveTime / 60;
+            int sec = leftLiveTime % 60;
+            PowerTime.text = string.Format("{0:D2}:{1:D2}", min, sec);
         }
         else
         {

@@ -72,8 +72,8 @@ public class InterstingAnswerFailWIndow : BaseWindow
                     ModuleManager.Instance.advManager.ShowVideo();
                     // The old reward listener is removed before adding a new one, so one reward
                     // opens the explanation only once even after several taps.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, value =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, value =>
                     {
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
                         InterstingAnswerTipsWindow window = (InterstingAnswerTipsWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.InterstingAnswerTipsWindow);

@@ -68,10 +68,10 @@ public class JumpNotEnoughWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
                     // Replace any earlier reward handler, so one video grants only a single
                     // reward.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(selfType);
                         RewardWindow window = (RewardWindow)MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.RewardWindow);
@@ -100,7 +100,7 @@ public class JumpNotEnoughWindow : BaseWindow
                     }
                     else
                     {
-                        CoinNotEnoughTipsWindow window = (CoinNotEnoughTipsWindow)MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.CoinNotEnoughTipsWindow);
+                        MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.CoinNotEnoughTipsWindow);
                     }
                 });
             }

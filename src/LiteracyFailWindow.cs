@@ -73,8 +73,8 @@ public class LiteracyFailWindow : BaseWindow
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
                     // Any earlier reward handler is replaced, so one reward opens only this
                     // window's hint.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (string value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (string value) =>
                     {
                         // This window closes only once the ad reward succeeds; a skipped ad leaves
                         // it open.

@@ -114,8 +114,8 @@ public class LiteratacyUnlockType2Window : BaseWindow
                 {
                     ModuleManager.Instance.advManager.ShowVideo();
                     // The old reward listener is replaced, so one video counts only once.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (string value) =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (string value) =>
                     {
                         AdvAction();
                     });

@@ -126,8 +126,8 @@ public class LiteratacyUnlockType3Window : BaseWindow
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
                     // Clear any earlier reward handler first, so one rewarded video counts only
                     // once toward the unlock.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         AdvAction();
                     });

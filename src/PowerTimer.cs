@@ -53,11 +53,11 @@ public class PowerTimer : MonoSingleton<PowerTimer>
         DateTime lastDateTime = DateTime.Parse(Constants.gameData.currentDateTime);
         Print.Log("lastDateTime  " + lastDateTime);
         Print.Log("now  " + DateTime.Now);
-        int currentTimResult = (int) (DateTime.Now - lastDateTime).TotalSeconds;
-        Print.Log(currentTimResult);
+        int elapsedSeconds = (int) (DateTime.Now - lastDateTime).TotalSeconds;
+        Print.Log(elapsedSeconds);
         if (Constants.gameData.power < Constants.maxPower)
         {
-            int num = currentTimResult / 300;
+            int num = elapsedSeconds / 300;
             Constants.gameData.power += num;
             if (Constants.gameData.power >= Constants.maxPower)
             {

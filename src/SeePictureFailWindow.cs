@@ -73,8 +73,8 @@ public class SeePictureFailWindow : BaseWindow
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
                     // Any earlier reward listener is dropped first, so a single video success
                     // opens only one hint window.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(selfType);
                         ((SeePictureTipsWindow)MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.SeePictureTipsWindow))

@@ -111,8 +111,8 @@ public class SeePictureUnlockAnimalsWindow : BaseWindow
                     MonoSingleton<ModuleManager>.Instance.advManager.ShowVideo();
                     // Any earlier reward listener is removed before adding this one, so each video
                     // success calls AdvAction once instead of once per past click.
-                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    MonoSingleton<ModuleManager>.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    MonoSingleton<ModuleManager>.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         AdvAction();
                     });

@@ -91,10 +91,10 @@ public class ShopWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     ModuleManager.Instance.advManager.ShowVideo();
-                    // Removes earlier RewardSucccess listeners first so one finished ad does not
+                    // Removes earlier RewardSuccess listeners first so one finished ad does not
                     // grant stamina more than once.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, AdvAction);
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, AdvAction);
 
                 });
             }

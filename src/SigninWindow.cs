@@ -96,11 +96,11 @@ public class SigninWindow : BaseWindow
                     ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodayProgress);
                     ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, coinCount = dailyTask.TreasureGetCoin });
 
-                    Dictionary<string, string> parameters2 = new Dictionary<string, string>();//属性参数的集合
+                    Dictionary<string, string> parameters = new Dictionary<string, string>();//属性参数的集合
                     // The reported day is taken after the increment, so the first claim reports 1.
-                    parameters2.Add("sign_time_click", Constants.todaySign.signDays.ToString());
-                    parameters2.Add("task_element_button", "Right");
-                    ModuleManager.Instance.uploadEventManager.UploadEvent("sign_receive_click", parameters2);
+                    parameters.Add("sign_time_click", Constants.todaySign.signDays.ToString());
+                    parameters.Add("task_element_button", "Right");
+                    ModuleManager.Instance.uploadEventManager.UploadEvent("sign_receive_click", parameters);
 
                 });
             }
@@ -109,10 +109,10 @@ public class SigninWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     ModuleManager.Instance.advManager.ShowVideo();
-                    // Only one RewardSucccess listener is kept, so a finished ad pays a single
+                    // Only one RewardSuccess listener is kept, so a finished ad pays a single
                     // doubled claim.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (string value) =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (string value) =>
                     {
                         int days = Constants.todaySign.signDays;
                         SigninConfiguration config = Constants.SigninConfigurationList.SigninConfiguration[days];
@@ -138,10 +138,10 @@ public class SigninWindow : BaseWindow
                         ModuleManager.Instance.gameDataEvent.Dispatch(EventId.TodayProgress);
                         ((RewardWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.RewardWindow)).Init(new PropReward() { powerCount = dailyTask.TreasureGetPower, coinCount = dailyTask.TreasureGetCoin });
 
-                        Dictionary<string, string> parameters2 = new Dictionary<string, string>();//属性参数的集合
-                        parameters2.Add("sign_time_click", Constants.todaySign.signDays.ToString());
-                        parameters2.Add("task_element_button", "Double");
-                        ModuleManager.Instance.uploadEventManager.UploadEvent("sign_receive_click", parameters2);
+                        Dictionary<string, string> parameters = new Dictionary<string, string>();//属性参数的集合
+                        parameters.Add("sign_time_click", Constants.todaySign.signDays.ToString());
+                        parameters.Add("task_element_button", "Double");
+                        ModuleManager.Instance.uploadEventManager.UploadEvent("sign_receive_click", parameters);
 
                     });
                 });
@@ -167,9 +167,9 @@ public class SigninWindow : BaseWindow
         int currentDay = Constants.todaySign.signDays;
         for (int i = 0; i < currentDay; i++)
         {
-            Transform item2 = TransformHelper.FindChildByName(transform, string.Format("Item{0}", i));
-            item2.GetComponent<Image>().sprite = TransformHelper.FindChildByName(item2, "GetRewardImage").GetComponent<Image>().sprite;
-            TransformHelper.FindChildByName(item2, "Icon").GetComponent<Image>().sprite = TransformHelper.FindChildByName(item2, "Sign").GetComponent<Image>().sprite;
+            Transform item = TransformHelper.FindChildByName(transform, string.Format("Item{0}", i));
+            item.GetComponent<Image>().sprite = TransformHelper.FindChildByName(item, "GetRewardImage").GetComponent<Image>().sprite;
+            TransformHelper.FindChildByName(item, "Icon").GetComponent<Image>().sprite = TransformHelper.FindChildByName(item, "Sign").GetComponent<Image>().sprite;
         }
         // Progress bar assumes a seven-day cycle: 3 days signed fills 3/7, about 0.43.
         TransformHelper.FindChildByName(transform, "Front").GetComponent<Image>().fillAmount = currentDay / 7f;

@@ -80,10 +80,10 @@ public class SpellFailWindow : BaseWindow
                 buttonList[i].onClick.AddListener(() =>
                 {
                     ModuleManager.Instance.advManager.ShowVideo();
-                    // The earlier RewardSucccess handler is removed before a new one is added, so
+                    // The earlier RewardSuccess handler is removed before a new one is added, so
                     // repeated taps leave exactly one handler for the current level.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
                         ((SpellWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.SpellWindow)).Init(index, false);

@@ -68,8 +68,8 @@ public class TipsNotEnoughWindow : BaseWindow
                     ModuleManager.Instance.advManager.ShowVideo();
                     // Clears any earlier reward-success handler so one finished video grants a
                     // single reward, not one per past click.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, (value) =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, (value) =>
                     {
                         ModuleManager.Instance.windowManager.CloseWindow(selfType);
                         // RewardWindow.Init itself adds the hints to the saved game data, so
@@ -104,7 +104,7 @@ public class TipsNotEnoughWindow : BaseWindow
                     }
                     else
                     {
-                        CoinNotEnoughTipsWindow coinNotEnoughTipsWindow = (CoinNotEnoughTipsWindow)ModuleManager.Instance.windowManager.OpenWindow(WindowType.CoinNotEnoughTipsWindow);
+                        ModuleManager.Instance.windowManager.OpenWindow(WindowType.CoinNotEnoughTipsWindow);
                     }
 
                 });

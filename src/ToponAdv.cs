@@ -12,7 +12,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
 {
     string appKey = "YOUR_APP_KEY", appId = "YOUR_APP_ID";
     string bannerId = "YOUR_BANNER_PLACEMENT_ID";//横幅
-    string interstitalId = "YOUR_INTERSTITIAL_PLACEMENT_ID";//插屏
+    string interstitialId = "YOUR_INTERSTITIAL_PLACEMENT_ID";//插屏
     string showingScenario = "YOUR_SHOWING_SCENARIO_ID";
     string rewardVideoId = "YOUR_REWARDED_VIDEO_PLACEMENT_ID";//视频
     string showingVideoScenario = "YOUR_VIDEO_SHOWING_SCENARIO_ID";
@@ -255,7 +255,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         }
         Dictionary<string, string> localExtra = new Dictionary<string, string>();
         localExtra.Add("UseRewardedVideoAsInterstitial", "0");
-        ATInterstitialAd.Instance.loadInterstitialAd(interstitalId, localExtra);
+        ATInterstitialAd.Instance.loadInterstitialAd(interstitialId, localExtra);
     }
 
     /// <summary>
@@ -263,9 +263,9 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
     /// </summary>
     public void isReady()
     {
-        bool isReady = ATInterstitialAd.Instance.hasInterstitialAdReady(interstitalId);
+        bool isReady = ATInterstitialAd.Instance.hasInterstitialAdReady(interstitialId);
         Print.Log("Developer isReady interstitial...." + isReady);
-        string status = ATInterstitialAd.Instance.checkAdStatus(interstitalId);
+        string status = ATInterstitialAd.Instance.checkAdStatus(interstitialId);
         Print.Log("Developer checkAdStatus interstitial...." + status);
     }
 
@@ -276,20 +276,20 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
             return;
         }
         // When ads are off or the interstitial timer has not run out, this returns silently. Only
-        // a not-ready ad reports InterstitalFail to the game.
+        // a not-ready ad reports InterstitialFail to the game.
         if(!MonoSingleton<InterstialTimerMgr>.Instance.timeToShowInterstitialAd)
         {
             return;
         }
-        if (ATInterstitialAd.Instance.hasInterstitialAdReady(interstitalId))
+        if (ATInterstitialAd.Instance.hasInterstitialAdReady(interstitialId))
         {
             Print.Log("--------showInterstitialAd  成功");
-            ATInterstitialAd.Instance.showInterstitialAd(interstitalId);
+            ATInterstitialAd.Instance.showInterstitialAd(interstitialId);
         }
         else
         {
             Print.Log("--------showInterstitialAd  失败");
-            MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstitalFail);
+            MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstitialFail);
         }
 
     }
@@ -310,7 +310,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
             // the SDK callback. Interstitial success is reported on close, whatever the user did.
             MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(delegate ()
             {
-                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstialSuccess);
+                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstitialSuccess);
             });
             Print.Log("关闭插屏广告");
             
@@ -468,7 +468,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
             // later show can succeed.
             MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(delegate ()
             {
-                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.RewardSucccess);
+                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.RewardSuccess);
                 MonoSingleton<ModuleManager>.Instance.toponAdv.LoadVideo();
             });
             Print.Log("Developer onReward------->" + Json.Serialize(callbackInfo.toDictionary()));
@@ -624,7 +624,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
             Print.Log("Developer onAdImpressed------:" + placementId + "->" + Json.Serialize(callbackInfo.toDictionary()));
             // The next native ad is loaded as soon as this one is seen, so a later showNative can
             // find one ready.
-            MonoSingleton<ModuleManager>.Instance.advManager.LoadNavite();
+            MonoSingleton<ModuleManager>.Instance.advManager.LoadNative();
         }
 
         public void onAdClicked(string placementId, ATCallbackInfo callbackInfo)

@@ -75,10 +75,10 @@ public class TreasureBoxWindow : BaseWindow
                     // The video is requested first and the reward listener is attached right
                     // after.
                     ModuleManager.Instance.advManager.ShowVideo();
-                    // Clearing the RewardSucccess listeners before adding keeps repeated presses
+                    // Clearing the RewardSuccess listeners before adding keeps repeated presses
                     // from stacking several reward handlers.
-                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSucccess);
-                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSucccess, value =>
+                    ModuleManager.Instance.adEvent.RemoveEventListener(AdEventId.RewardSuccess);
+                    ModuleManager.Instance.adEvent.AddEventListener(AdEventId.RewardSuccess, value =>
                     {
                         // On reward this prompt closes first, then the chest window matching
                         // Constants.treasureBoxType opens and rolls its coins. Any other type only
